@@ -161,13 +161,7 @@ namespace DYMO.RhinoPro.SDK {
                     throw new Exception(string.Format(Resource.UnexpectedValidationMode, ValidationMode));
             }
 
-            ITape tape = _printer.Tapes.GetTapeByWidth(_labelManager.LabelTemplate.TapeWidth);
-            // Only the left and right printable margins are used; the other two outputs are
-            // required by the call but ignored.
-            uint useless1, marginLeft, useless2, marginRight;
-            tape.GetPrintableMargins(PaperOrientation.DYPaperPortrait, _labelManager.LabelTemplate.Alignment, out useless1, out marginLeft, out useless2, out marginRight);
-
-            TapeMetrics tapeMetrics = new TapeMetrics(marginLeft, marginRight, tape.Width, tape.PrintableWidth);
+            TapeMetrics tapeMetrics = new TapeMetrics(_printer, _labelManager.LabelTemplate.TapeWidth, _labelManager.LabelTemplate.Alignment);
             _labelRenderParams.TapeMetrics = tapeMetrics;
 
             // A device font is computed only when both device mode and shrink-to-fit are on, since

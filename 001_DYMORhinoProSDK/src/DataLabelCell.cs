@@ -532,7 +532,7 @@ namespace DYMO.RhinoPro.SDK {
                         // The barcode COM object draws through a raw device context, which must be
                         // released before the bitmap is used again. The finally block makes sure
                         // of that.
-                        lib.Draw(hdc.ToInt32(), (Int32)p.LayoutG.DpiX, (Int32)p.LayoutG.DpiY, 0, 0, (Int32)bcLength, p.HasBarcodeHumanReadable);
+                        lib.Draw(hdc, (Int32)p.LayoutG.DpiX, (Int32)p.LayoutG.DpiY, 0, 0, (Int32)bcLength, p.HasBarcodeHumanReadable);
                     }
                     finally
                     {

@@ -97,12 +97,12 @@ namespace DYMO.RhinoPro.SDK
 					}
 					// dataRow is never null here because col starts at the column count, forcing
 					// AddRow before the first write.
-					dataRow[col++] = this.StringToCellData(str);
+					dataRow[col++] = StringToCellData(str);
 				}
 			}
 		}
 
-		private CellData StringToCellData(string s)
+		internal static CellData StringToCellData(string s)
 		{
 			List<ICellDataItem> items = new List<ICellDataItem>();
 

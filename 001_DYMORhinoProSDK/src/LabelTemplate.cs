@@ -468,7 +468,7 @@ namespace DYMO.RhinoPro.SDK
         static LabelTemplate()
         {
             _allowedSizesForVerticalFont = new List<DeviceFont.FontSize>(new DeviceFont.FontSize[]{
-                DeviceFont.FontSize.NULL, DeviceFont.FontSize.XS, DeviceFont.FontSize.S, DeviceFont.FontSize.M
+                DeviceFont.FontSize.XXS, DeviceFont.FontSize.XS, DeviceFont.FontSize.S, DeviceFont.FontSize.M
             });
         }
 

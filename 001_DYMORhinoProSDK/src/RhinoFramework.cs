@@ -142,29 +142,7 @@ namespace DYMO.RhinoPro.SDK
 
 		public TapeMetrics TapeMetrics
 		{
-            get
-            {
-                // Each read queries the printer for the tape again. It throws if the label's tape
-                // width is not available on the current printer.
-                ITape tape = _currentPrinter.Tapes.GetTapeByWidth(LabelTemplate.TapeWidth);
-
-                if (tape == null)
-                    throw new RhinoException(Resource.RhinoFramework_UnableToGetPrinterTape);
-
-                uint marginTop;
-                uint marginLeft;
-                uint marginRight;
-                uint marginBottom;
-                // Margins are always requested for landscape orientation, whatever IsVertical is.
-                // Only the left and bottom margins reach TapeMetrics.
-                tape.GetPrintableMargins(PaperOrientation.Landscape, LabelTemplate.Alignment, out marginTop, out marginLeft, out marginRight, out marginBottom);                
-                
-                return new TapeMetrics(
-                    marginLeft,
-                    marginBottom,
-                    tape.Width,
-                    tape.PrintableWidth);
-            }
+            get { return new TapeMetrics(_currentPrinter, LabelTemplate.TapeWidth, LabelTemplate.Alignment); }
 		}
 
         public class PrintParams

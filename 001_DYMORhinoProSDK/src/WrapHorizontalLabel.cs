@@ -48,7 +48,7 @@ namespace DYMO.RhinoPro.SDK
 
 		public override bool IsDeviceFontSizeSupported(DeviceFont.FontSize size)
 		{
-			return (size == DeviceFont.FontSize.Small ||
+			return (size == DeviceFont.FontSize.XXS ||
 					size == DeviceFont.FontSize.XS ||
 					size == DeviceFont.FontSize.S ||
 					size == DeviceFont.FontSize.M);

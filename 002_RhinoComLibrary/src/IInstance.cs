@@ -9,6 +9,9 @@ namespace RhinoComLibrary {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
     public interface IInstance {
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        string TemplateName { [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] get; }
+        
         /// <summary>
         /// PutXml reads from FileName; GetXml writes to it.
         /// </summary>

@@ -10,6 +10,9 @@ namespace RhinoComLibrary {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
     public interface ISymbolsEnumerator {
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        uint Count { get; }
+        
         [System.Runtime.InteropServices.DispIdAttribute(3)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         string GetSymbolsName([System.Runtime.InteropServices.InAttribute()] uint Index);

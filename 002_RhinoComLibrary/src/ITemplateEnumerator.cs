@@ -11,6 +11,9 @@ namespace RhinoComLibrary {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
     public interface ITemplateEnumerator {
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        uint Count { get; }
+        
         [System.Runtime.InteropServices.DispIdAttribute(2)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         string GetTemplateName([System.Runtime.InteropServices.InAttribute()] uint Index);

@@ -28,15 +28,14 @@ namespace RhinoComLibrary
         /// </summary>
         public int m_dwCookie;
         
-        public void Progress(uint a, uint b, uint c, ref bool d)
+        public void Progress(uint a, uint b, uint c, out bool d)
         {
-            // With no handler attached, d is left as the component passed it and the event is
-            // dropped.
+            // With no handler attached, d stays false (go on) and the event is dropped.
+            d = false;
             if ((this.m_ProgressDelegate != null))
             {
-                // The native event passes its flag by reference but the handler takes it as out,
-                // so a handler must always assign it; whatever value it leaves is what the
-                // component reads back after the call returns.
+                // The handler takes the flag as out, so it must always assign it; whatever value
+                // it leaves is what the component reads back after the call returns.
                 this.m_ProgressDelegate(a, b, c, out d);
             }
         }
@@ -65,6 +64,8 @@ namespace RhinoComLibrary
     
     public class CDeviceClass : IDevice, CDevice, _IDeviceEvents_Event
     {
+        public virtual extern event _IDeviceEvents_ProgressEventHandler Progress;
+        
         
         /// <summary>
         /// Every member here is a runtime call through COM interop; the dispatch ids tie each
@@ -161,6 +162,9 @@ namespace RhinoComLibrary
     
     public class CDeviceEnumeratorClass : IDeviceEnumerator, CDeviceEnumerator
     {
+        [DispIdAttribute(1)]
+        public virtual extern uint Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
         
         /// <summary>
         /// Indexes are unsigned, so a negative index from calling code wraps to a large value
@@ -204,6 +208,9 @@ namespace RhinoComLibrary
     
     public class CInstanceClass : IInstance, CInstance
     {
+        [DispIdAttribute(1)]
+        public virtual extern string TemplateName { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispIdAttribute(2)]
@@ -225,6 +232,9 @@ namespace RhinoComLibrary
     
     public class CInstanceEnumeratorClass : IInstanceEnumerator, CInstanceEnumerator
     {
+        [DispIdAttribute(1)]
+        public virtual extern uint Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispIdAttribute(2)]
@@ -295,6 +305,9 @@ namespace RhinoComLibrary
     
     public class CLibraryEnumeratorClass : ILibraryEnumerator, CLibraryEnumerator
     {
+        [DispIdAttribute(1)]
+        public virtual extern uint Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispIdAttribute(2)]
@@ -353,6 +366,9 @@ namespace RhinoComLibrary
     
     public class CSymbolsEnumeratorClass : ISymbolsEnumerator, CSymbolsEnumerator
     {
+        [DispIdAttribute(1)]
+        public virtual extern uint Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
         
         /// <summary>
         /// The dispatch ids here start at 3 rather than 2, so they do not line up with the other
@@ -411,6 +427,9 @@ namespace RhinoComLibrary
     
     public class CTemplateEnumeratorClass : ITemplateEnumerator, CTemplateEnumerator
     {
+        [DispIdAttribute(1)]
+        public virtual extern uint Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispIdAttribute(2)]

@@ -32,12 +32,12 @@ namespace DYMO.RhinoPro.SDK.CommLibrary
         /// </summary>
         public bool IsCharacterSupported(char ch)
         {
-            return _validation.IsCharacterSupported(ch, eFont_Size.eFontSizeXXL);
+            return _validation.IsCharacterSupported(ch, eFont_Size.ComSizeXXL);
         }
 
         public bool IsCharacterSupportedForBigFont(char ch)
         {
-            return _validation.IsCharacterSupported(ch, eFont_Size.eFontSizeBgp);
+            return _validation.IsCharacterSupported(ch, eFont_Size.ComSizeBIG);
         }
 
         public int GetLineHeight(DeviceFont.FontSize fontSize, TapeWidth tapeWidth)
@@ -61,14 +61,14 @@ namespace DYMO.RhinoPro.SDK.CommLibrary
         {
             switch (fontSize)
             {
-                case DeviceFont.FontSize.XXL: return eFont_Size.eFontSizeXXL;
-                case DeviceFont.FontSize.XL: return eFont_Size.eFontSizeXL;
-                case DeviceFont.FontSize.L: return eFont_Size.eFontSizeLarge;
-                case DeviceFont.FontSize.M: return eFont_Size.eFontSizeNormal;
-                case DeviceFont.FontSize.S: return eFont_Size.eFontSizeSmall;
-                case DeviceFont.FontSize.XS: return eFont_Size.eFontSizeXS;
-                case DeviceFont.FontSize.XXS: return eFont_Size.eFontSizeXXS;
-                case DeviceFont.FontSize.BIG: return eFont_Size.eFontSizeBgp;
+                case DeviceFont.FontSize.XXL: return eFont_Size.ComSizeXXL;
+                case DeviceFont.FontSize.XL: return eFont_Size.ComSizeXL;
+                case DeviceFont.FontSize.L: return eFont_Size.ComSizeL;
+                case DeviceFont.FontSize.M: return eFont_Size.ComSizeM;
+                case DeviceFont.FontSize.S: return eFont_Size.ComSizeS;
+                case DeviceFont.FontSize.XS: return eFont_Size.ComSizeXS;
+                case DeviceFont.FontSize.XXS: return eFont_Size.ComSizeXXS;
+                case DeviceFont.FontSize.BIG: return eFont_Size.ComSizeBIG;
                 // A FontSize value outside the mapped set throws RhinoException instead of passing
                 // an unmapped value to the library.
                 default:
@@ -80,8 +80,8 @@ namespace DYMO.RhinoPro.SDK.CommLibrary
         {
             switch (fontType)
             {
-                case DeviceFont.FontType.Arial: return eFont_Face.eFontFaceArial;
-                case DeviceFont.FontType.ArialNarrow: return eFont_Face.eFontFaceArialNarr;
+                case DeviceFont.FontType.Arial: return eFont_Face.Face_Arial;
+                case DeviceFont.FontType.ArialNarrow: return eFont_Face.Face_ArialNarrow;
                 default:
                     throw new RhinoException(string.Format(Resource.UnexpectedFontType, fontType));
             }
@@ -91,13 +91,13 @@ namespace DYMO.RhinoPro.SDK.CommLibrary
         {
             switch (barcodeType)
             {
-                case BarcodeType.BARCODET_1D_CodeEnhanced: return eBarcode_Type.eBarcode_Type_1D_CodeEnhanced;
-                case BarcodeType.BARCODET_1D_Code128: return eBarcode_Type.eBarcode_Type_1D_Code128;
-                case BarcodeType.BARCODET_1D_Code128Byte: return eBarcode_Type.eBarcode_Type_1D_Code128Byte;
-                case BarcodeType.BARCODET_1D_Code128Shift: return eBarcode_Type.eBarcode_Type_1D_Code128Shift;
-                case BarcodeType.BARCODET_1D_Code128Number: return eBarcode_Type.eBarcode_Type_1D_Code128Number;
-                case BarcodeType.BARCODET_1D_Code128Uppercase: return eBarcode_Type.eBarcode_Type_1D_Code128Uppercase;
-                case BarcodeType.BARCODET_1D_Code128Lowercase: return eBarcode_Type.eBarcode_Type_1D_Code128Lowercase;
+                case BarcodeType.Code39: return eBarcode_Type.Code39;
+                case BarcodeType.Code128: return eBarcode_Type.Code128;
+                case BarcodeType.EAN13: return eBarcode_Type.Ean13;
+                case BarcodeType.EAN8: return eBarcode_Type.Ean8;
+                case BarcodeType.UPCA: return eBarcode_Type.Upca;
+                case BarcodeType.UPCE: return eBarcode_Type.Upce;
+                case BarcodeType.ITF14: return eBarcode_Type.I2of5;
                 default:
                     throw new RhinoException(string.Format(Resource.UnexpectedBarcodeType, barcodeType));
             }
@@ -107,11 +107,11 @@ namespace DYMO.RhinoPro.SDK.CommLibrary
         {
             switch (tapeWidth)
             {
-                case TapeWidth.mm_6: return eTape_Size.eTapeSize_06mm;
-		        case TapeWidth.mm_9: return eTape_Size.eTapeSize_09mm;
-		        case TapeWidth.mm_12: return eTape_Size.eTapeSize_12mm;
-		        case TapeWidth.mm_18: return eTape_Size.eTapeSize_18mm;
-		        case TapeWidth.mm_24: return eTape_Size.eTapeSize_24mm;
+                case TapeWidth.mm_6: return eTape_Size.mm6;
+		        case TapeWidth.mm_9: return eTape_Size.mm9;
+		        case TapeWidth.mm_12: return eTape_Size.mm12;
+		        case TapeWidth.mm_18: return eTape_Size.mm19;
+		        case TapeWidth.mm_24: return eTape_Size.mm24;
                 default: 
                     throw new RhinoException(string.Format(Resource.UnexpectedTapeWidth, tapeWidth));
             }
@@ -122,16 +122,16 @@ namespace DYMO.RhinoPro.SDK.CommLibrary
         /// </summary>
         private static eMode_Type LabelTypeToCommLibraryModeType(Type labelType)
         {
-            if (labelType == typeof(GeneralLabel)) return eMode_Type.EModeStandard;
-            if (labelType == typeof(FixedLabel)) return eMode_Type.EModeFixedSizeLabel;
-            if (labelType == typeof(VerticalLabel)) return eMode_Type.EModeVerticalTube;
-            if (labelType == typeof(PatchPanelLabel)) return eMode_Type.eModePatchPanel;
-            if (labelType == typeof(WrapVerticalLabel)) return eMode_Type.eModeWrapped_Vertical;
-            if (labelType == typeof(WrapHorizontalLabel)) return eMode_Type.eModeWrapped_Horizontal;
-            if (labelType == typeof(TerminalBlockLabel)) return eMode_Type.eModeTerminalBlock;
-            if (labelType == typeof(SelfLaminatedLabel)) return eMode_Type.eModeSelfLaminatingLabel;
-            if (labelType == typeof(ModuleLabel)) return eMode_Type.EModeModuleLabel;
-            if (labelType == typeof(FlagLabel)) return eMode_Type.EModeFlagLabel;	            
+            if (labelType == typeof(GeneralLabel)) return eMode_Type.general;
+            if (labelType == typeof(FixedLabel)) return eMode_Type.fixedLength;
+            if (labelType == typeof(VerticalLabel)) return eMode_Type.vertical;
+            if (labelType == typeof(PatchPanelLabel)) return eMode_Type.patchPanel;
+            if (labelType == typeof(WrapVerticalLabel)) return eMode_Type.verticalWrap;
+            if (labelType == typeof(WrapHorizontalLabel)) return eMode_Type.horizontalWrap;
+            if (labelType == typeof(TerminalBlockLabel)) return eMode_Type.terminalBlock;
+            if (labelType == typeof(SelfLaminatedLabel)) return eMode_Type.selfLam;
+            if (labelType == typeof(ModuleLabel)) return eMode_Type.moduleMode;
+            if (labelType == typeof(FlagLabel)) return eMode_Type.flag;	            
             throw new RhinoException(string.Format(Resource.UnexpectedLabelType, labelType));
         }
 

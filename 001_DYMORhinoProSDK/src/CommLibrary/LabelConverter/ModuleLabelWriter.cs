@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Com.DYMO.Common.Data;
 using DYMO.Common;
 
 namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter

@@ -1,5 +1,4 @@
 using System;
-using Com.DYMO.Common.Data;
 using DYMO.Common;
 
 namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml;
-using DYMO.RhinoPro.SDK.Labels;
 using DYMO.Common;
-using Com.DYMO.Common.Data;
 
 namespace DYMO.RhinoPro.SDK.CommLibrary.LibraryConverter
 {

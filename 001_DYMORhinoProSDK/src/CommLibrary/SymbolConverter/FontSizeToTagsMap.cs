@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Com.DYMO.Common.Data;
 
 namespace DYMO.RhinoPro.SDK.CommLibrary.SymbolConverter
 {

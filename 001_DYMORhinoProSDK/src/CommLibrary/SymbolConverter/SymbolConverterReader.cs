@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Com.DYMO.Common.Data;
 using System.Drawing;
 using System.IO;
-using DYMO.RhinoPro.SDK.Labels;
 using DYMO.Common;
 
 namespace DYMO.RhinoPro.SDK.CommLibrary.SymbolConverter
