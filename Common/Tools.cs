@@ -240,7 +240,8 @@ namespace DYMO.Common
 						if (x + 1 < w) level[x + 1, y + 1] += error / 16;
 					}
 				}
-			result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+			if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+				result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 			return result;
 		}
 

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 
+// The stand-ins read their folder from the process environment, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DYMO.RhinoPro.Tests
 {
 	/// <summary>
