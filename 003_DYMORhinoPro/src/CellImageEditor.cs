@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-using RhinoCOMWrapper;
 
 
 namespace DYMO.RhinoPro

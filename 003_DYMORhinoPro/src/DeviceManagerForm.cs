@@ -1908,6 +1908,22 @@ namespace DYMO.RhinoPro
 
 		#region create form
 
+		/// <summary>
+		/// Opens the device of the framework's current printer; throws for a network or
+		/// disconnected printer.
+		/// </summary>
+		public DeviceManagerForm(RhinoFramework framework)
+		{
+			this._framework = framework;
+			this._validationErrors = new List<ValidationError>();
+			this._sortAscending = true;
+			this.InitializeComponent();
+			if (!Preferences.Instance.DeviceManagerFormSize.IsEmpty)
+				this.Size = Preferences.Instance.DeviceManagerFormSize;
+			this._deviceManager = new DeviceManager(framework.CommLibraryAdapter, framework.CurrentPrinter, this.OnProgress,
+				framework.SymbolManager, Preferences.Instance.Units);
+		}
+
 		public static void ShowForm(RhinoFramework framework)
 		{
 			using (DeviceManagerForm form = new DeviceManagerForm(framework))

@@ -190,7 +190,7 @@ namespace DYMO.RhinoPro
 			DrawCenterCell(graphics, cellRect);
 			
 			//Drawing neighbor cell boundaries
-			if (_parent.CellLocation != CellLocation.None)
+			if (_parent.CellLocation != CellLocation.StandAlone)
 			{
 				// The neighbour band is half the gap between the cell and the panel edge. For a
 				// 200x100 panel the cell is 98x70 at (51,15), so it grows by 25 and 7, making the
@@ -302,7 +302,7 @@ namespace DYMO.RhinoPro
 			// are cut from it.
 			_cellRect = CalcAndDrawCellBoundaries(graphics, previewRect);
 
-			if (_parent.CellType == ImageCellStyle.Label)
+			if (_parent.CellType == CellTypeForImage.DataCell)
 			{
 				_slotColl = new ImageSlotCollection(4);
 				_slotColl.Add(new ImageSlotInfo(ImageLocation.Left));
@@ -352,7 +352,7 @@ namespace DYMO.RhinoPro
 
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
-			if (_parent.CellType == ImageCellStyle.Label)
+			if (_parent.CellType == CellTypeForImage.DataCell)
 			{
 				// FindSector's 0 to 3 map to Left, Top, Right and Bottom; other values change
 				// nothing. Only Label cells have several slots to pick.

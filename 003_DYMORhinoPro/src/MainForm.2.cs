@@ -11,7 +11,6 @@ using DYMO.RhinoPro;
 using DYMO.RhinoPro.SDK;
 using DYMO.RhinoPro.Wizard;
 
-using SmartPropertyGrid;
  
 namespace DYMO.RhinoPro
 {

@@ -41,7 +41,7 @@ namespace DYMO.RhinoPro
         private void SetToolbarSelectedZoom(int zoom, Preferences.ZoomMode zoomMode)
         {
             tcbZoom.SelectedIndexChanged -= new EventHandler(tcbZoom_SelectedIndexChanged);
-            if (zoomMode == Preferences.ZoomMode.Zoom)
+            if (zoomMode == Preferences.ZoomMode.Fixed)
             {
                 if (zoom == 400)
                 {
@@ -353,7 +353,7 @@ namespace DYMO.RhinoPro
         {
             ValidationType modeFlag = ValidationType.Device;
             if (!Framework.LabelManager.IsDeviceMode)
-                modeFlag = ValidationType.Host;
+                modeFlag = ValidationType.Printer;
 
             return new ValidationManager(modeFlag, this.Framework.CommLibraryAdapter, Framework.LabelManager, Framework.CurrentPrinter, Framework.SymbolManager);
         }
@@ -386,7 +386,7 @@ namespace DYMO.RhinoPro
                 {
                     default:
                         break;
-                    case ValidationContext.CELL:
+                    case ValidationContext.Cell:
                         {
                             DataGridViewCell cell = dataViewCtrl.Rows[error.LabelIndex].Cells[error.CellIndex];
                             // Several errors on one cell or row are joined with a carriage return
@@ -406,7 +406,7 @@ namespace DYMO.RhinoPro
                             warningPanel.AddWarning(error.Message, Strings.sDataGridWarningsTypeCell, new Point(error.CellIndex, error.LabelIndex));
                         }
                         break;
-                    case ValidationContext.ROW:
+                    case ValidationContext.Label:
                         {
                             DataGridViewRow row = dataViewCtrl.Rows[error.LabelIndex];
                             if (row.ErrorText.Length > 0)

@@ -15,8 +15,6 @@ namespace DYMO.RhinoPro
 
     // Common.
     using DYMO.Common;
-    using DYMO.Common.Host;
-    using DYMO.Common.Printing;
 
     // Controls.
     using DYMO.Controls;
@@ -26,10 +24,8 @@ namespace DYMO.RhinoPro
     using DYMO.RhinoPro.SDK;
     using DYMO.RhinoPro.SDK.CommLibrary;
     using System.Drawing.Imaging;
-	using Label=DYMO.RhinoPro.SDK.Label;
 
     // RhinoCOM library.
-    using RhinoCOMLibrary;
 
 
     /// <summary>
@@ -599,7 +595,7 @@ namespace DYMO.RhinoPro
                     ICellDataItem s = new CellDataSymbol(insertSymbolForm.SelectedSymbolTableIndex);
                     // NormalizeSymbol returns its result, which must be reassigned; the original
                     // is not modified.
-                    s = s.NormalizeSymbol();
+                    s = ((CellDataSymbol)s).NormalizeSymbol();
                     if (dataGrid.CurrentCell == null)
                     {
                         // make datagrid active only if no cell is selected
@@ -676,7 +672,7 @@ namespace DYMO.RhinoPro
             // The dialog is seeded with the current cell text, read from the open editor if there
             // is one, as the pattern to serialize.
             SerializationForm dlg = new SerializationForm();
-            dlg.CurrentSerializationType = SerializationType.Sequential;
+            dlg.CurrentSerializationType = SerializationType.Simple;
             string text = "";
             if (dataGrid.IsCurrentCellInEditMode)
             {

@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
 using DYMO.Common;
-using DYMO.Common.Utils;
-using DYMO.LabelWriter;
 using DYMO.RhinoPro.SDK;
-using DYMO.Common.Validation;
 using DYMO.Controls;
 
 

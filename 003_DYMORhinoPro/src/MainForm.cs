@@ -39,11 +39,11 @@ namespace DYMO.RhinoPro
 
         private int[] _fontSizesList = new Int32[] { 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 26, 28, 36, 48, 72 };
 
-        private DeviceFont.FontType[] _devFontList = new DeviceFont.FontType[] { DeviceFont.FontType.Normal, DeviceFont.FontType.Bold };
-        private DeviceFont.FontSize[] _devFontSizesList = new DeviceFont.FontSize[] {DeviceFont.FontSize.h, DeviceFont.FontSize.w, DeviceFont.FontSize.ff, 
-                                                                                     DeviceFont.FontSize.fn,
-                                                                                     DeviceFont.FontSize.fd, DeviceFont.FontSize.fc, 
-                                                                                     DeviceFont.FontSize.fb, DeviceFont.FontSize.fa};
+        private DeviceFont.FontType[] _devFontList = new DeviceFont.FontType[] { DeviceFont.FontType.Arial, DeviceFont.FontType.ArialNarrow };
+        private DeviceFont.FontSize[] _devFontSizesList = new DeviceFont.FontSize[] {DeviceFont.FontSize.BIG, DeviceFont.FontSize.XXL, DeviceFont.FontSize.XL, 
+                                                                                     DeviceFont.FontSize.L,
+                                                                                     DeviceFont.FontSize.M, DeviceFont.FontSize.S, 
+                                                                                     DeviceFont.FontSize.XS, DeviceFont.FontSize.XXS};
 
         private bool _printerStatusChanged = false;
 

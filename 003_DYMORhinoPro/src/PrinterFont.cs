@@ -78,8 +78,8 @@ namespace DYMO.RhinoPro
 
         public override string ToString()
         {
-            // A Normal style gives "family, size" with no bracketed style suffix.
-            if (_data.Style == DeviceFont.FontStyle.Normal)
+            // A Regular style gives "family, size" with no bracketed style suffix.
+            if (_data.Style == DeviceFont.FontStyle.Regular)
             {
                 return _data.SimulatedFontFamily + ", " + _data.Size;
             }

@@ -109,7 +109,7 @@ namespace DYMO.RhinoPro
 
 			Font f = DataLabelCell.GetRenderingFont( lrp );
 			string textToDisplay;
-			if ( _font.Size == DeviceFont.FontSize.SevenPoint )
+			if ( _font.Size == DeviceFont.FontSize.XS )
 			{
 				textToDisplay = "ABCXYZ";
 			}

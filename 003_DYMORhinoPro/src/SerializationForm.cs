@@ -596,7 +596,7 @@ namespace DYMO.RhinoPro
         /// </summary>
         private void tabControl_TabChanged(object sender, EventArgs e)
         {
-            TabControl ctrl = (TabControl)sender;
+            System.Windows.Forms.TabControl ctrl = (System.Windows.Forms.TabControl)sender;
 
             string pattern = GetCurrentPattern(_curTabIndex);
             _curTabIndex = ctrl.SelectedIndex;

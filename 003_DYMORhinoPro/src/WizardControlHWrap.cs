@@ -4,6 +4,7 @@ using System.Drawing;
 using DYMO.RhinoPro.SDK;
 using DYMO.Common;
 using System.ComponentModel;
+using DYMO.RhinoPro.Wizard;
 
 namespace DYMO.RhinoPro
 {

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using DYMO.Common;
 using DYMO.Controls;
 using DYMO.RhinoPro.SDK;
-using DYMO.RhinoPro.SDK.Database;
-using DYMO.RhinoPro.SDK.Labels;
 
 namespace DYMO.RhinoPro.Wizard
 {

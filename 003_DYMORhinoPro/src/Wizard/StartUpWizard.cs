@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using DYMO.RhinoPro.SDK;
-using DYMO.RhinoPro.Addin;
-using DYMO.RhinoPro.Wizard.Properties;
 using DYMO.Controls;
 
 namespace DYMO.RhinoPro.Wizard

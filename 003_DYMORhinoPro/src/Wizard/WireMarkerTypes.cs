@@ -1,4 +1,3 @@
-using DYMO.RhinoPro.SDK.Labels;
 
 namespace DYMO.RhinoPro.Wizard
 {

@@ -218,11 +218,11 @@ namespace DYMO.RhinoPro.Wizard
 			resources.ApplyResources(this.tbModules, "tbModules");
 			this.tbModules.BackgroundImage = null;
 			this.errorProvider1.SetError(this.tbModules, resources.GetString("tbModules.Error"));
-			this.tbModules.ErrorMessageIfOutOfRange = global::DYMO.RhinoPro.Wizard.Strings.sWizardDataSourcePage_NoData;
+			this.tbModules.ErrorMessageIfOutOfRange = global::DYMO.RhinoPro.Strings.sWizardDataSourcePage_NoData;
 			this.tbModules.Font = null;
 			this.errorProvider1.SetIconAlignment(this.tbModules, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tbModules.IconAlignment"))));
 			this.errorProvider1.SetIconPadding(this.tbModules, ((int)(resources.GetObject("tbModules.IconPadding"))));
-			this.tbModules.NumberSeparator = global::DYMO.RhinoPro.Wizard.Strings.sWizardDataSourcePage_NoData;
+			this.tbModules.NumberSeparator = global::DYMO.RhinoPro.Strings.sWizardDataSourcePage_NoData;
 			this.tbModules.TextChanged += new System.EventHandler(this.tbModules_TextChanged);
 			// 
 			// FuseLength

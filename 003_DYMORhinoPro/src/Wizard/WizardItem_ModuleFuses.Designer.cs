@@ -1,12 +1,12 @@
 using System;
 using System.Globalization;
 using System.Windows.Forms;
-using DYMO.Controls;
 
 namespace DYMO.RhinoPro.Wizard
 {
     public class WizardItem_ModuleFuses : System.Windows.Forms.UserControl, IWizardPage
     {
+        private DYMO.Common.TDictionary _values = new DYMO.Common.TDictionary();
 
         #region Implemntation of IWizardPage
         public int HelpTopicID

@@ -1,5 +1,4 @@
 using DYMO.Common;
-using DYMO.Controls.WhatsThisHelp;
 using System.Windows.Forms;
 
 namespace DYMO.RhinoPro.Wizard

@@ -2,8 +2,6 @@ using DYMO.Common;
 using System.Windows.Forms;
 using DYMO.RhinoPro.SDK;
 using System.Diagnostics.CodeAnalysis;
-using DYMO.RhinoPro.SDK.Labels;
-using DYMO.RhinoPro.SDK.Database;
 
 namespace DYMO.RhinoPro.Wizard
 {

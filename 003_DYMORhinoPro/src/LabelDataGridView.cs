@@ -1,0 +1,401 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using DYMO.RhinoPro.SDK;
+
+namespace DYMO.RhinoPro
+{
+	/// <summary>
+	/// The grid of the label's data: one row per label, one column per data cell, each cell a
+	/// <see cref="LabelDataGridViewCell"/> holding a <see cref="CellData"/> and edited in a
+	/// <see cref="LabelDataEditor"/>.
+	/// </summary>
+	public class LabelDataGridView : DataGridView
+	{
+		private bool _isEndEdit;
+
+		public event EventHandler DeleteKeyPressed;
+		public event EventHandler InsertKeyPressed;
+
+		public LabelDataGridView()
+		{
+			AutoGenerateColumns = false;
+		}
+
+		/// <summary>
+		/// The symbols the cells are drawn with.
+		/// </summary>
+		public SymbolManager SymbolManager { get; set; }
+
+		/// <summary>
+		/// The bound label data (a DataTable) or null; setting it builds a column per data cell.
+		/// </summary>
+		public object LabelDataSource
+		{
+			get { return DataSource; }
+			set
+			{
+				DataSource = null;
+				Columns.Clear();
+				DataTable table = value as DataTable;
+				if (table == null)
+					return;
+				foreach (DataColumn column in table.Columns)
+				{
+					LabelDataGridViewColumn gridColumn = new LabelDataGridViewColumn();
+					gridColumn.Name = gridColumn.DataPropertyName = gridColumn.HeaderText = column.ColumnName;
+					gridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+					Columns.Add(gridColumn);
+				}
+				DataSource = table;
+			}
+		}
+
+		private DataTable Table
+		{
+			get { return DataSource as DataTable; }
+		}
+
+		private LabelDataEditor Editor
+		{
+			get { return IsCurrentCellInEditMode ? EditingControl as LabelDataEditor : null; }
+		}
+
+		/// <summary>
+		/// Whether EndEdit is running.
+		/// </summary>
+		public bool IsEndEdit
+		{
+			get { return _isEndEdit; }
+		}
+
+		public new bool EndEdit()
+		{
+			_isEndEdit = true;
+			try
+			{
+				return base.EndEdit();
+			}
+			finally
+			{
+				_isEndEdit = false;
+			}
+		}
+
+		#region Cursor
+
+		/// <summary>
+		/// The row of the current cell (0 when there is none).
+		/// </summary>
+		public int RowPosition
+		{
+			get { return Math.Max(0, CurrentCellAddress.Y); }
+		}
+
+		/// <summary>
+		/// Row and column of the current cell.
+		/// </summary>
+		public int[] CursorPosition
+		{
+			get { return new int[] { RowPosition, Math.Max(0, CurrentCellAddress.X) }; }
+		}
+
+		/// <summary>
+		/// Whether the cursor is on the last row.
+		/// </summary>
+		public bool EOD
+		{
+			get { return RowPosition >= RowCount - 1; }
+		}
+
+		private void MoveDataCursorTo(int row)
+		{
+			if (RowCount == 0 || ColumnCount == 0)
+				return;
+			SelectCell(Math.Max(0, Math.Min(RowCount - 1, row)), Math.Max(0, CurrentCellAddress.X));
+		}
+
+		public void MoveDataCursorFirst()
+		{
+			MoveDataCursorTo(0);
+		}
+
+		public void MoveDataCursorLast()
+		{
+			MoveDataCursorTo(RowCount - 1);
+		}
+
+		public void MoveDataCursorNext()
+		{
+			MoveDataCursorTo(RowPosition + 1);
+		}
+
+		public void MoveDataCursorPrev()
+		{
+			MoveDataCursorTo(RowPosition - 1);
+		}
+
+		public void SelectCell(int row, int col)
+		{
+			if (row < 0 || row >= RowCount || col < 0 || col >= ColumnCount)
+				return;
+			ClearSelection();
+			CurrentCell = this[col, row];
+			CurrentCell.Selected = true;
+		}
+
+		public void SelectRow(int row)
+		{
+			if (row < 0 || row >= RowCount || ColumnCount == 0)
+				return;
+			ClearSelection();
+			CurrentCell = this[0, row];
+			Rows[row].Selected = true;
+		}
+
+		/// <summary>
+		/// Where a hint about the current cell goes, in the coordinates of the grid's parent.
+		/// </summary>
+		public Point GetDataGridToolTipLocation()
+		{
+			Rectangle cell = CurrentCell != null ? GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, false) : new Rectangle(0, ColumnHeadersHeight, 0, 0);
+			return new Point(Left + cell.Left, Top + cell.Bottom);
+		}
+
+		#endregion
+
+		#region Rows
+
+		public bool CanDeleteRow()
+		{
+			return CurrentRow != null && !CurrentRow.IsNewRow;
+		}
+
+		/// <summary>
+		/// Inserts an empty row before the current one (at the end from the new row).
+		/// </summary>
+		public void InsertNewDataRow()
+		{
+			DataTable table = Table;
+			if (table == null)
+				return;
+			if (IsCurrentCellInEditMode)
+				EndEdit();
+			table.Rows.InsertAt(table.NewRow(), Math.Min(RowPosition, table.Rows.Count));
+		}
+
+		/// <summary>
+		/// Makes the module label's cells past a row's modules read-only and grey.
+		/// </summary>
+		public void UpdateDataViewCellsForModuleLabel(ModuleLabel label)
+		{
+			foreach (DataGridViewRow row in Rows)
+				foreach (DataGridViewCell cell in row.Cells)
+				{
+					cell.ReadOnly = label.IsReadOnlyCell(row.Index, cell.ColumnIndex);
+					cell.Style.BackColor = cell.ReadOnly ? SystemColors.Control : Color.Empty;
+				}
+		}
+
+		#endregion
+
+		#region Content
+
+		/// <summary>
+		/// Puts the content into the current cell. With edit, into its editor at the caret (or
+		/// after the text with append); else it replaces what the cell holds, unless the editor
+		/// is open already.
+		/// </summary>
+		public void UpdateDataCellContent(ICellDataItem item, bool edit, bool append)
+		{
+			UpdateDataCellContent(new List<ICellDataItem> { item }, edit, append);
+		}
+
+		public void UpdateDataCellContent(string text, bool edit, bool append)
+		{
+			UpdateDataCellContent(new List<ICellDataItem>(new CellData(text).Items), edit, append);
+		}
+
+		private void UpdateDataCellContent(List<ICellDataItem> items, bool edit, bool append)
+		{
+			if (CurrentCell == null || CurrentCell.ReadOnly)
+				return;
+			if (edit && !IsCurrentCellInEditMode)
+				BeginEdit(false);
+			LabelDataEditor editor = Editor;
+			if (editor != null)
+			{
+				foreach (ICellDataItem item in items)
+					if (append)
+						editor.AppendDataItem(item);
+					else
+						editor.InsertDataItem(item);
+				return;
+			}
+			SetCellData(CurrentCell, new CellData(items));
+		}
+
+		/// <summary>
+		/// Writes the data into the table row behind the cell (a new row for the new-row line).
+		/// </summary>
+		private void SetCellData(DataGridViewCell cell, CellData data)
+		{
+			DataRowView view = cell.OwningRow.DataBoundItem as DataRowView;
+			if (view != null)
+			{
+				view.BeginEdit();
+				view[cell.ColumnIndex] = data;
+				view.EndEdit();
+			}
+			else if (Table != null)
+			{
+				DataRow row = Table.NewRow();
+				row[cell.ColumnIndex] = data;
+				Table.Rows.Add(row);
+			}
+		}
+
+		/// <summary>
+		/// Empties the selected cells.
+		/// </summary>
+		public void ClearSelected()
+		{
+			if (IsCurrentCellInEditMode)
+				EndEdit();
+			foreach (DataGridViewCell cell in SelectedCells)
+				if (!cell.ReadOnly && !cell.OwningRow.IsNewRow)
+					SetCellData(cell, new CellData(""));
+		}
+
+		public bool CanCopy()
+		{
+			LabelDataEditor editor = Editor;
+			return editor != null ? editor.SelectionLength > 0 : SelectedCells.Count > 0;
+		}
+
+		public bool CanPasteIntoEditor()
+		{
+			return Editor != null;
+		}
+
+		public void CopyFromEditor()
+		{
+			if (Editor != null)
+				Editor.Copy();
+		}
+
+		public void PasteIntoEditor()
+		{
+			if (Editor != null)
+				Editor.Paste();
+		}
+
+		/// <summary>
+		/// The editor's selection as text, as the visitor writes it.
+		/// </summary>
+		public string CopyFromEditorAsString(CopyVisitor visitor)
+		{
+			if (Editor == null)
+				return "";
+			foreach (ICellDataItem item in Editor.SelectedData().Items)
+				item.Visit(visitor);
+			return visitor.Text;
+		}
+
+		private List<DataGridViewCell> SelectedCellsInOrder()
+		{
+			List<DataGridViewCell> cells = new List<DataGridViewCell>();
+			foreach (DataGridViewCell cell in SelectedCells)
+				if (cell.Value is CellData)
+					cells.Add(cell);
+			cells.Sort((a, b) => a.RowIndex != b.RowIndex ? a.RowIndex.CompareTo(b.RowIndex) : a.ColumnIndex.CompareTo(b.ColumnIndex));
+			return cells;
+		}
+
+		/// <summary>
+		/// The selected cells, row by row.
+		/// </summary>
+		public List<CellData> GetDataGridSelection()
+		{
+			return SelectedCellsInOrder().ConvertAll(c => (CellData)c.Value);
+		}
+
+		/// <summary>
+		/// The selected cells as tab-separated lines, one per row.
+		/// </summary>
+		public string GetDataGridSelectionAsString(CopyVisitor.ExportMode mode)
+		{
+			StringBuilder text = new StringBuilder();
+			int row = -1;
+			foreach (DataGridViewCell cell in SelectedCellsInOrder())
+			{
+				if (row != -1)
+					text.Append(cell.RowIndex != row ? "\r\n" : "\t");
+				row = cell.RowIndex;
+				CopyVisitor visitor = new CopyVisitor(mode);
+				foreach (ICellDataItem item in ((CellData)cell.Value).Items)
+					item.Visit(visitor);
+				text.Append(visitor.Text);
+			}
+			return text.ToString();
+		}
+
+		public string GetDataGridCurrentCellAsString()
+		{
+			CellData data = CurrentCell != null ? CurrentCell.Value as CellData : null;
+			if (data == null)
+				return "";
+			CopyVisitorSimple visitor = new CopyVisitorSimple();
+			foreach (ICellDataItem item in data.Items)
+				item.Visit(visitor);
+			return visitor.Text;
+		}
+
+		#endregion
+
+		#region Errors
+
+		public void ClearAllErrors()
+		{
+			foreach (DataGridViewRow row in Rows)
+			{
+				row.ErrorText = "";
+				foreach (DataGridViewCell cell in row.Cells)
+					cell.ErrorText = "";
+			}
+		}
+
+		public void UpdateCellErrorText(int cellIndex, int labelIndex)
+		{
+			InvalidateCell(cellIndex, labelIndex);
+		}
+
+		public void UpdateRowErrorText(int labelIndex)
+		{
+			InvalidateRow(labelIndex);
+		}
+
+		#endregion
+
+		protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+		{
+			if (!IsCurrentCellInEditMode && e.Modifiers == Keys.None)
+			{
+				if (e.KeyCode == Keys.Delete && DeleteKeyPressed != null)
+				{
+					DeleteKeyPressed(this, EventArgs.Empty);
+					return true;
+				}
+				if (e.KeyCode == Keys.Insert && InsertKeyPressed != null)
+				{
+					InsertKeyPressed(this, EventArgs.Empty);
+					return true;
+				}
+			}
+			return base.ProcessDataGridViewKey(e);
+		}
+	}
+}

@@ -1,0 +1,472 @@
+// Stand-in for the commercial property grid control (VisualHint SmartPropertyGrid), which no
+// registry serves. A user control around the standard WinForms PropertyGrid: it shows the
+// selected object's categories and properties as its type descriptor gives them, edits them
+// with their editors and converters, and reports each change and selection to the overridables
+// and events. Its object model (rows of categories and properties walked with enumerators) is
+// built from the same type descriptor. Not carried over: custom drawing, checkbox looks and
+// in-place controls (the draw manager, feels and looks are kept but not used).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace VisualHint.SmartPropertyGrid
+{
+	/// <summary>
+	/// The texts shown for the values of a property (for a bool: true, false).
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Property)]
+	public class PropertyValueDisplayedAsAttribute : Attribute
+	{
+		public string[] DisplayedStrings { get; private set; }
+
+		public PropertyValueDisplayedAsAttribute(params string[] displayedStrings)
+		{
+			DisplayedStrings = displayedStrings;
+		}
+	}
+
+	public class PropertyFeel
+	{
+	}
+
+	public class PropertyLook
+	{
+	}
+
+	public class PropertyCheckboxLook : PropertyLook
+	{
+	}
+
+	public class PropertyValue
+	{
+		private readonly PropertyDescriptor _descriptor;
+
+		internal PropertyValue(PropertyDescriptor descriptor)
+		{
+			_descriptor = descriptor;
+			ReadOnly = descriptor.IsReadOnly;
+		}
+
+		public bool ReadOnly { get; set; }
+
+		public TypeConverter TypeConverter
+		{
+			get { return _descriptor.Converter; }
+		}
+	}
+
+	/// <summary>
+	/// A row of the grid: a category or a property.
+	/// </summary>
+	public class Property
+	{
+		internal PropertyDescriptor Descriptor;
+
+		public string Name { get; internal set; }
+		public string DisplayName { get; internal set; }
+		public int Id { get; internal set; }
+		public bool Expanded { get; internal set; }
+		public bool Selected { get; internal set; }
+		public bool Visible { get; internal set; }
+		public bool Enabled { get; internal set; }
+		public Font Font { get { return ParentGrid.Font; } }
+		public PropertyGrid ParentGrid { get; internal set; }
+		public PropertyValue Value { get; internal set; }
+		public PropertyFeel Feel { get; set; }
+		public PropertyLook Look { get; set; }
+	}
+
+	public class RootCategory : Property
+	{
+	}
+
+	/// <summary>
+	/// A position among rows; past the last one it equals its RightBound.
+	/// </summary>
+	public class PropertyEnumerator
+	{
+		internal readonly List<Property> Rows;
+		internal readonly List<int> Parents;
+		internal int Index;
+
+		internal PropertyEnumerator(List<Property> rows, List<int> parents, int index)
+		{
+			Rows = rows;
+			Parents = parents;
+			Index = index;
+		}
+
+		public Property Property
+		{
+			get { return Index < Rows.Count ? Rows[Index] : null; }
+		}
+
+		public PropertyEnumerator Parent
+		{
+			get { return Index < Rows.Count && Parents[Index] >= 0 ? new PropertyEnumerator(Rows, Parents, Parents[Index]) : null; }
+		}
+
+		public bool HasParent
+		{
+			get { return Parent != null; }
+		}
+
+		public PropertyEnumerator RightBound
+		{
+			get { return new PropertyEnumerator(Rows, Parents, Rows.Count); }
+		}
+
+		public void MoveFirst()
+		{
+			Index = 0;
+		}
+
+		public void MoveNext()
+		{
+			if (Index < Rows.Count)
+				Index++;
+		}
+
+		/// <summary>
+		/// The rows that share this one's parent (seen on their own, without it).
+		/// </summary>
+		public PropertyEnumerator GetSiblingEnumerator()
+		{
+			int parent = Index < Rows.Count ? Parents[Index] : -1;
+			List<int> indices = Enumerable.Range(0, Rows.Count).Where(i => Parents[i] == parent).ToList();
+			return new PropertyEnumerator(indices.Select(i => Rows[i]).ToList(), indices.Select(i => -1).ToList(), indices.IndexOf(Index));
+		}
+
+		public static bool operator ==(PropertyEnumerator a, PropertyEnumerator b)
+		{
+			if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+				return ReferenceEquals(a, b);
+			return a.Rows == b.Rows && Math.Min(a.Index, a.Rows.Count) == Math.Min(b.Index, b.Rows.Count);
+		}
+
+		public static bool operator !=(PropertyEnumerator a, PropertyEnumerator b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return this == obj as PropertyEnumerator;
+		}
+
+		public override int GetHashCode()
+		{
+			return Index;
+		}
+	}
+
+	/// <summary>
+	/// Walks every row in display order: each category, then its properties.
+	/// </summary>
+	public class PropertyVisibleDeepEnumerator : PropertyEnumerator
+	{
+		internal PropertyVisibleDeepEnumerator(List<Property> rows, List<int> parents, int index) : base(rows, parents, index)
+		{
+		}
+	}
+
+	public class PropertyChangedEventArgs : EventArgs
+	{
+		public PropertyEnumerator PropertyEnum { get; private set; }
+
+		public PropertyChangedEventArgs(PropertyEnumerator propertyEnum)
+		{
+			PropertyEnum = propertyEnum;
+		}
+	}
+
+	public class PropertySelectedEventArgs : EventArgs
+	{
+		public PropertyEnumerator PropertyEnum { get; private set; }
+
+		public PropertySelectedEventArgs(PropertyEnumerator propertyEnum)
+		{
+			PropertyEnum = propertyEnum;
+		}
+	}
+
+	public class PropertyCreatedEventArgs : EventArgs
+	{
+		public PropertyEnumerator PropertyEnum { get; private set; }
+
+		public PropertyCreatedEventArgs(PropertyEnumerator propertyEnum)
+		{
+			PropertyEnum = propertyEnum;
+		}
+	}
+
+	public class InPlaceCtrlVisibleEventArgs : EventArgs
+	{
+		public Control InPlaceCtrl { get; private set; }
+
+		public InPlaceCtrlVisibleEventArgs(Control inPlaceCtrl)
+		{
+			InPlaceCtrl = inPlaceCtrl;
+		}
+	}
+
+	public class PropInPlaceCheckbox : Control
+	{
+		public bool RealtimeChange { get; set; }
+	}
+
+	public class PropInPlaceUITypeEditor : Control
+	{
+		public PropertyEnumerator OwnerPropertyEnumerator { get; internal set; }
+
+		/// <summary>
+		/// Opens the editor's drop-down.
+		/// </summary>
+		public void OnF4()
+		{
+		}
+	}
+
+	public enum DrawManagers
+	{
+		DotnetDrawManager,
+		CustomDrawManager,
+	}
+
+	/// <summary>
+	/// Paints the parts of the rows.
+	/// </summary>
+	public class DotnetDrawManager
+	{
+		public virtual void DrawPropertyLabelBackground(Graphics graphics, Rectangle rect, PropertyVisibleDeepEnumerator enumSelf)
+		{
+			graphics.FillRectangle(SystemBrushes.Window, rect);
+		}
+
+		public virtual void DrawPropertyValueBackground(Graphics graphics, Rectangle rect, PropertyEnumerator enumSelf)
+		{
+			graphics.FillRectangle(SystemBrushes.Window, rect);
+		}
+
+		public virtual void DrawCategoryLabelText(Graphics graphics, Rectangle rect, Color textColor, PropertyEnumerator enumSelf)
+		{
+			TextRenderer.DrawText(graphics, enumSelf.Property.DisplayName, enumSelf.Property.Font, rect, textColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+		}
+	}
+
+	/// <summary>
+	/// Orders the properties of a category: by name.
+	/// </summary>
+	public class PropertyComparerDefaultSort : IComparer<Property>
+	{
+		public int Compare(Property x, Property y)
+		{
+			return string.Compare(x.DisplayName, y.DisplayName, StringComparison.CurrentCulture);
+		}
+	}
+
+	public class PropertyGrid : UserControl
+	{
+		public enum ToolTipModes
+		{
+			None,
+			ToolTipsOnLabels,
+			ToolTipsOnValues,
+			ToolTipsOnLabelsAndValues,
+		}
+
+		private readonly System.Windows.Forms.PropertyGrid _grid;
+		private readonly List<Property> _rows = new List<Property>();
+		private readonly List<int> _parents = new List<int>();
+		private object _selectedObject;
+		private int _updateCount;
+
+		public PropertyGrid()
+		{
+			_grid = new System.Windows.Forms.PropertyGrid
+			{
+				Dock = DockStyle.Fill,
+				ToolbarVisible = false,
+				PropertySort = PropertySort.Categorized,
+			};
+			_grid.PropertyValueChanged += (sender, e) => OnPropertyChanged(new PropertyChangedEventArgs(EnumeratorOf(e.ChangedItem)));
+			_grid.SelectedGridItemChanged += (sender, e) =>
+			{
+				PropertyEnumerator selected = EnumeratorOf(e.NewSelection);
+				foreach (Property row in _rows)
+					row.Selected = row == selected.Property;
+				if (selected.Property != null)
+					OnPropertySelected(new PropertySelectedEventArgs(selected));
+			};
+			Controls.Add(_grid);
+		}
+
+		public event EventHandler<PropertyChangedEventArgs> PropertyChangedEvent;
+		public event EventHandler<PropertyCreatedEventArgs> PropertyCreatedEvent;
+
+		public DrawManagers DrawingManager { get; set; }
+		public DotnetDrawManager DrawManager { get; set; }
+		public int LabelColumnWidth { get; set; }
+		public int CommentsHeight { get; set; }
+		public IComparer<Property> PropertyComparer { get; set; }
+		public ToolTipModes ToolTipMode { get; set; }
+
+		public bool CommentsVisibility
+		{
+			get { return _grid.HelpVisible; }
+			set { _grid.HelpVisible = value; }
+		}
+
+		public Color CommentsBackColor
+		{
+			get { return _grid.HelpBackColor; }
+			set { _grid.HelpBackColor = value; }
+		}
+
+		public Color GridColor
+		{
+			get { return _grid.LineColor; }
+			set { _grid.LineColor = value; }
+		}
+
+		/// <summary>
+		/// The object whose properties are shown; setting it builds the rows anew.
+		/// </summary>
+		public object SelectedObject
+		{
+			get { return _selectedObject; }
+			set
+			{
+				_selectedObject = value;
+				_rows.Clear();
+				_parents.Clear();
+				if (value != null)
+					foreach (IGrouping<string, PropertyDescriptor> category in TypeDescriptor.GetProperties(value).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).GroupBy(p => p.Category))
+					{
+						int parent = _rows.Count;
+						AddRow(new RootCategory { Name = category.Key, DisplayName = category.Key }, -1);
+						foreach (PropertyDescriptor descriptor in category)
+							AddRow(new Property { Name = descriptor.Name, DisplayName = descriptor.DisplayName, Descriptor = descriptor, Value = new PropertyValue(descriptor) }, parent);
+					}
+				_grid.SelectedObject = value;
+				for (int i = 0; i < _rows.Count; i++)
+					if (PropertyCreatedEvent != null)
+						PropertyCreatedEvent(this, new PropertyCreatedEventArgs(new PropertyEnumerator(_rows, _parents, i)));
+			}
+		}
+
+		private void AddRow(Property row, int parent)
+		{
+			row.Id = _rows.Count + 1;
+			row.ParentGrid = this;
+			row.Visible = row.Enabled = row.Expanded = true;
+			_rows.Add(row);
+			_parents.Add(parent);
+		}
+
+		/// <summary>
+		/// Every row, categories and their properties, in display order.
+		/// </summary>
+		public PropertyEnumerator FirstProperty
+		{
+			get { return new PropertyVisibleDeepEnumerator(_rows, _parents, 0); }
+		}
+
+		public PropertyFeel GetRegisteredFeel(string name)
+		{
+			return new PropertyFeel();
+		}
+
+		public void EnableProperty(PropertyEnumerator propertyEnum, bool enable)
+		{
+			if (propertyEnum.Property != null)
+				propertyEnum.Property.Enabled = enable;
+		}
+
+		public void ExpandProperty(PropertyEnumerator propertyEnum, bool expand)
+		{
+			GridItem item = GridItemOf(propertyEnum.Property);
+			if (item == null)
+				return;
+			propertyEnum.Property.Expanded = expand;
+			if (item.Expandable)
+				item.Expanded = expand;
+		}
+
+		public void SelectProperty(PropertyEnumerator propertyEnum)
+		{
+			GridItem item = GridItemOf(propertyEnum.Property);
+			if (item != null)
+				item.Select();
+		}
+
+		public void BeginUpdate()
+		{
+			if (_updateCount++ == 0)
+				_grid.SuspendLayout();
+		}
+
+		public void EndUpdate()
+		{
+			if (_updateCount == 0 || --_updateCount > 0)
+				return;
+			_grid.ResumeLayout();
+			_grid.Refresh();
+		}
+
+		protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+		{
+			if (PropertyChangedEvent != null)
+				PropertyChangedEvent(this, e);
+		}
+
+		protected virtual void OnPropertySelected(PropertySelectedEventArgs e)
+		{
+		}
+
+		protected virtual void OnInPlaceCtrlVisible(InPlaceCtrlVisibleEventArgs e)
+		{
+		}
+
+		private PropertyEnumerator EnumeratorOf(GridItem item)
+		{
+			int index = _rows.Count;
+			if (item != null)
+				for (int i = 0; i < _rows.Count; i++)
+					if (item.GridItemType == GridItemType.Category ? _rows[i] is RootCategory && _rows[i].Name == item.Label
+						: item.PropertyDescriptor != null && _rows[i].Name == item.PropertyDescriptor.Name)
+					{
+						index = i;
+						break;
+					}
+			return new PropertyEnumerator(_rows, _parents, index);
+		}
+
+		private GridItem GridItemOf(Property property)
+		{
+			GridItem root = _grid.SelectedGridItem;
+			while (root != null && root.Parent != null)
+				root = root.Parent;
+			return root == null || property == null ? null : Find(root, property);
+		}
+
+		private static GridItem Find(GridItem item, Property property)
+		{
+			foreach (GridItem child in item.GridItems)
+			{
+				bool match = property is RootCategory
+					? child.GridItemType == GridItemType.Category && child.Label == property.Name
+					: child.PropertyDescriptor != null && child.PropertyDescriptor.Name == property.Name;
+				if (match)
+					return child;
+				GridItem found = Find(child, property);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+	}
+}
