@@ -39,6 +39,7 @@ namespace DYMO.Controls
 		private const int EM_SETUNDOLIMIT = 0x0452;
 		private const char ObjectReplacementChar = '\uFFFC';
 		private int _updateCount;
+		private bool _resizePending;
 
 		public event ImeCompositionEventHandler ImeStartCompositionEvent;
 		public event ImeCompositionEventHandler ImeCompositionEvent;
@@ -76,6 +77,26 @@ namespace DYMO.Controls
 			if (IsWindows && IsHandleCreated)
 				SendMessage(Handle, WM_SETREDRAW, new IntPtr(1), IntPtr.Zero);
 			Invalidate();
+			if (_resizePending)
+				RequestResize();
+		}
+
+		/// <summary>
+		/// Mono's rich text box never reports its contents' size: it is reported here after each
+		/// change of the text (once per update), as the Windows one does.
+		/// </summary>
+		private void RequestResize()
+		{
+			_resizePending = _updateCount > 0;
+			if (!_resizePending)
+				OnContentsResized(new ContentsResizedEventArgs(new Rectangle(Point.Empty, TextRenderer.MeasureText(Text + " ", Font))));
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (!IsWindows)
+				RequestResize();
 		}
 
 		/// <summary>

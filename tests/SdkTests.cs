@@ -152,7 +152,7 @@ namespace DYMO.RhinoPro.Tests
 				framework.NewLabel(typeof(TerminalBlockLabel));
 				MultiCellLabel label = (MultiCellLabel)framework.LabelTemplate;
 				label.CellLength = label.MinCellLength;
-				framework.LabelManager.InsertSequence(Texts("short", "a text far too long for the smallest terminal"), 0, 0);
+				framework.LabelManager.InsertSequence(Texts("short", "AnUnbrokenWordFarTooLongForTheSmallestTerminalBlock"), 0, 0);
 
 				ValidationManager vm = new ValidationManager(ValidationType.Printer, framework.CommLibraryAdapter, framework.LabelManager, framework.CurrentPrinter, framework.SymbolManager);
 				ValidationError error = Assert.Single(vm.Validate(null));

@@ -16,6 +16,7 @@ namespace DYMO.RhinoPro
 	public class LabelDataGridView : DataGridView
 	{
 		private bool _isEndEdit;
+		private bool _isAddingRow;
 
 		public event EventHandler DeleteKeyPressed;
 		public event EventHandler InsertKeyPressed;
@@ -38,11 +39,24 @@ namespace DYMO.RhinoPro
 			get { return DataSource; }
 			set
 			{
+				// The row Mono's grid adds as soon as the cursor enters the new row goes, unless
+				// something was typed into it.
+				if (Table != null)
+					foreach (DataRowView view in Table.DefaultView)
+						if (view.IsNew)
+						{
+							view.CancelEdit();
+							break;
+						}
 				DataSource = null;
 				Columns.Clear();
 				DataTable table = value as DataTable;
 				if (table == null)
 					return;
+				// Columns are sized once they are all in: sizing a column while the new row's
+				// cells are still being added fails under Mono.
+				DataGridViewAutoSizeColumnsMode autoSizeMode = AutoSizeColumnsMode;
+				AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 				foreach (DataColumn column in table.Columns)
 				{
 					LabelDataGridViewColumn gridColumn = new LabelDataGridViewColumn();
@@ -51,6 +65,7 @@ namespace DYMO.RhinoPro
 					Columns.Add(gridColumn);
 				}
 				DataSource = table;
+				AutoSizeColumnsMode = autoSizeMode;
 			}
 		}
 
@@ -72,6 +87,36 @@ namespace DYMO.RhinoPro
 			get { return _isEndEdit; }
 		}
 
+		/// <summary>
+		/// Mono's grid adds the new row as soon as the cursor enters it, and moving the cursor
+		/// into the row it has just added would add another: only the first one counts.
+		/// </summary>
+		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+		{
+			if (_isAddingRow)
+				return;
+			_isAddingRow = true;
+			try
+			{
+				base.OnUserAddedRow(e);
+			}
+			finally
+			{
+				_isAddingRow = false;
+			}
+		}
+
+		/// <summary>
+		/// Mono hands the key that ends the edit (the preference's Enter) to the editor, which
+		/// leaves it: the edit ends here, as on Windows.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (IsCurrentCellInEditMode && keyData == Preferences.Instance.EndEditKeys && Type.GetType("Mono.Runtime") != null)
+				return EndEdit();
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		public new bool EndEdit()
 		{
 			_isEndEdit = true;
@@ -88,11 +133,12 @@ namespace DYMO.RhinoPro
 		#region Cursor
 
 		/// <summary>
-		/// The row of the current cell (0 when there is none).
+		/// The row of the current cell (0 when there is none), at most the new row's (Mono keeps
+		/// the old address a while after the data was cleared).
 		/// </summary>
 		public int RowPosition
 		{
-			get { return Math.Max(0, CurrentCellAddress.Y); }
+			get { return Math.Max(0, Math.Min(CurrentCellAddress.Y, Table != null ? Table.Rows.Count : 0)); }
 		}
 
 		/// <summary>

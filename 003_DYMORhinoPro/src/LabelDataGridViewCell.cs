@@ -182,8 +182,10 @@ namespace DYMO.RhinoPro
 			LabelDataEditor editor = this.DataGridView.EditingControl as LabelDataEditor;
 			// A handler is added each time editing starts; ending the edit on Leave depends on it.
 			editor.Leave += new EventHandler(this.labelDataEditorLeave);
+			// Mono's grid hosts the editor itself, without the editing panel.
 			Panel parent = editor.Parent as Panel;
-			parent.BorderStyle = BorderStyle.FixedSingle;
+			if (parent != null)
+				parent.BorderStyle = BorderStyle.FixedSingle;
 			// Tells the editor whether it is editing the grid's new-row placeholder.
 			editor.FixNewRowBug = (this.DataGridView.NewRowIndex == this.RowIndex);
 			editor.Data = this.Value as CellData;
@@ -413,7 +415,8 @@ namespace DYMO.RhinoPro
 				graphics.DrawImage(bitmap, loc);
 			}
 
-			this.PaintErrorIcon(graphics, clipBounds, cellBounds, errorText);
+			if (!string.IsNullOrEmpty(errorText))
+				this.PaintErrorIcon(graphics, clipBounds, cellBounds, errorText);
 		}
 
 		protected override Rectangle GetErrorIconBounds(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex)

@@ -176,7 +176,7 @@ namespace DYMO.RhinoPro
             }
         }
         /// <summary>
-        /// Same flow as the cell overload. Plain strings are inserted as Barcode128 cells.
+        /// Same flow as the cell overload. Plain strings are inserted as text cells.
         /// </summary>
         private void PasteAsObjects(List<string> sequence)
         {
@@ -192,7 +192,7 @@ namespace DYMO.RhinoPro
             dataGrid.LabelDataSource = null;
             try
             {
-                _framework.LabelManager.InsertSequence(sequence, cursorPos[0], cursorPos[1], BarcodeType.Barcode128);
+                _framework.LabelManager.InsertSequence(sequence, cursorPos[0], cursorPos[1], BarcodeType.None);
             }
             finally
             {

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DYMO.Common;
+using DYMO.RhinoPro;
+using DYMO.RhinoPro.SDK;
+using Xunit;
+
+namespace DYMO.RhinoPro.Tests
+{
+	public class AppTests
+	{
+		[Fact]
+		public void WindowOpensWithAnUntitledLabel()
+		{
+			using (App app = new App())
+			{
+				Assert.Contains(Strings.Untitled, app.Form.Text);
+				Assert.IsType<GeneralLabel>(app.Form.Framework.LabelTemplate);
+				Assert.True(app.Form.Visible);
+			}
+		}
+
+		[Fact]
+		public void FileNewCreatesALabelOfTheChosenType()
+		{
+			using (App app = new App())
+			{
+				App.OnDialog<NewLabelForm>(dialog =>
+				{
+					ListView list = App.Field<ListView>(dialog, "lvLabels");
+					foreach (ListViewItem item in list.Items)
+						item.Selected = item.Text == Strings.NewLabel_TerminalBlockName;
+					dialog.DialogResult = DialogResult.OK;
+				});
+				app.Click("miFileNew_Click");
+				Assert.IsType<TerminalBlockLabel>(app.Form.Framework.LabelTemplate);
+				Assert.Equal(8, app.Form.Framework.LabelData.DataTable.Columns.Count);
+			}
+		}
+
+		[Fact]
+		public void AFileGivenAtStartOpensAndSavesBack()
+		{
+			using (SimRoot root = new SimRoot())
+			{
+				string file = Path.Combine(root.Path, "cables.rhino");
+				RhinoFramework framework = new RhinoFramework();
+				framework.NewLabel(typeof(FlagLabel));
+				framework.LabelManager.InsertSequence(new List<string> { "W1", "W2" }, 0, 0, BarcodeType.None);
+				framework.LabelManager.SaveToFile(file);
+
+				using (App app = new App(file))
+				{
+					Assert.IsType<FlagLabel>(app.Form.Framework.LabelTemplate);
+					Assert.Contains("cables", app.Form.Text);
+					Assert.Equal("W2", app.Cell(1, 0));
+
+					app.Grid.SelectCell(1, 0);
+					app.Grid.UpdateDataCellContent("W3", false, false);
+					app.Click("miFileSave_Click");
+				}
+				framework.LabelManager.LoadFromFile(file);
+				Assert.Equal("W3", framework.LabelData[1, 0].ToString());
+			}
+		}
+
+		[Fact]
+		public void PrintSendsTheChosenCopiesToThePrinter()
+		{
+			using (App app = new App())
+			{
+				app.Paste("A", "B", "C");
+				App.OnDialog<PrintForm>(dialog =>
+				{
+					App.Field<NumericUpDown>(dialog, "_copies").Value = 2;
+					App.Field<TextBox>(dialog, "_from").Text = "2";
+					dialog.AcceptButton.PerformClick();
+				});
+				app.Click("miFilePrint_Click");
+				string[] pages = Directory.GetFiles(Path.Combine(app.Root.Printer, "printed"), "*.png");
+				Assert.Equal(4, pages.Length);
+			}
+		}
+
+		[Fact]
+		public void ImportReadsBackExportedData()
+		{
+			using (App app = new App())
+			{
+				app.Paste("one", "two, with comma");
+				string file = Path.Combine(app.Root.Path, "data.csv");
+				ExportManager export = new ExportManager();
+				export.LabelData = app.Form.Framework.LabelData;
+				export.ExportToFile(file);
+
+				app.Paste("three");
+				App.OnDialog<ImportDataForm>(dialog =>
+				{
+					App.Field<TextBox>(dialog, "tbFile").Text = file;
+					App.Field<CheckBox>(dialog, "chkIgnoreFirstRow").Checked = true;
+					App.Field<CheckBox>(dialog, "chkClearData").Checked = true;
+					App.Call(dialog, "bnImport_Click", dialog, EventArgs.Empty);
+				});
+				app.Click("miFileImport_Click");
+				Assert.Equal("one", app.Cell(0, 0));
+				Assert.Equal("two, with comma", app.Cell(1, 0));
+				Assert.Equal(2, app.Form.Framework.LabelData.RowsCount);
+			}
+		}
+
+		[Fact]
+		public void InsertSymbolPutsTheChosenSymbolInTheCell()
+		{
+			using (App app = new App())
+			{
+				App.OnDialog<InsertSymbolForm>(dialog =>
+				{
+					App.Field<SymbolMap>(dialog, "symbolMapRhinoSymbols").SelectedIndex = 0;
+					dialog.DialogResult = DialogResult.OK;
+				});
+				app.Grid.SelectCell(0, 0);
+				app.Click("miInsertSymbol_Click");
+				app.Grid.EndEdit();
+				Assert.IsType<CellDataSymbol>(app.Form.Framework.LabelData[0, 0].Items.First());
+			}
+		}
+
+		[Fact]
+		public void InsertBarcodePutsABarcodeInTheCell()
+		{
+			using (App app = new App())
+			{
+				App.OnDialog<BarcodeSettingsForm>(dialog =>
+				{
+					dialog.BarcodeType = BarcodeType.Code39;
+					dialog.BarcodeData = "ABC123";
+					App.Call(dialog, "bnOK_Click", dialog, EventArgs.Empty);
+				});
+				app.Grid.SelectCell(0, 0);
+				app.Click("miInsertBarcode_Click");
+				app.Grid.EndEdit();
+				CellDataBarcode barcode = Assert.IsType<CellDataBarcode>(app.Form.Framework.LabelData[0, 0].Items.First());
+				Assert.Equal(BarcodeType.Code39, barcode.Type);
+			}
+		}
+
+		[Fact]
+		public void LibraryTextIsInsertedAndUndone()
+		{
+			using (App app = new App())
+			{
+				app.Grid.SelectCell(0, 0);
+				app.Click("miLibraryItem_Click", new ToolStripMenuItem("GND"));
+				app.Grid.EndEdit();
+				Assert.Equal("GND", app.Cell(0, 0));
+
+				app.Click("miEditUndo_Click");
+				Assert.Equal(0, app.Form.Framework.LabelData.RowsCount);
+				app.Click("miEditRedo_Click");
+				Assert.Equal("GND", app.Cell(0, 0));
+			}
+		}
+
+		[Fact]
+		public void SerializeFillsRowsFromThePattern()
+		{
+			using (App app = new App())
+			{
+				App.OnDialog<SerializationForm>(dialog =>
+				{
+					SerializationFormPattern pattern = App.Field<SerializationFormPattern>(dialog, "ucPattern1");
+					pattern.Pattern = "A8";
+					pattern.GetTextBox32Control.Select(1, 1);
+					App.Call(pattern, "tbPattern_KeyUp", pattern, new KeyEventArgs(Keys.Right));
+					App.Call(dialog, "selectButton_Click", dialog, EventArgs.Empty);
+					App.Field<Control>(dialog, "tbCounter1").Text = "3";
+					App.Field<Button>(dialog, "okButton").PerformClick();
+				});
+				app.Grid.SelectCell(0, 0);
+				app.Click("miInsertSerialize_Click");
+				Assert.Equal(3, app.Form.Framework.LabelData.RowsCount);
+				Assert.Equal("A10", app.Cell(2, 0));
+			}
+		}
+	}
+}
