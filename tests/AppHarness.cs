@@ -90,10 +90,10 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		/// <summary>
-		/// Runs the action on the next dialog of that type once it is shown (modal dialogs block
-		/// the caller, so this is set up before).
+		/// Runs the action on the next dialog of that type once it is shown and ready (modal
+		/// dialogs block the caller, so this is set up before).
 		/// </summary>
-		public static void OnDialog<T>(Action<T> action) where T : Form
+		public static void OnDialog<T>(Action<T> action, Func<T, bool> ready = null) where T : Form
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 			timer.Tick += (sender, e) =>
@@ -101,6 +101,8 @@ namespace DYMO.RhinoPro.Tests
 				foreach (Form form in Application.OpenForms)
 					if (form is T && form.Visible)
 					{
+						if (ready != null && !ready((T)form))
+							return;
 						timer.Stop();
 						timer.Dispose();
 						action((T)form);

@@ -1,17 +1,35 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DYMO.Common;
 using DYMO.RhinoPro;
 using DYMO.RhinoPro.SDK;
+using DYMO.RhinoPro.Wizard;
 using Xunit;
 
 namespace DYMO.RhinoPro.Tests
 {
 	public class AppTests
 	{
+		/// <summary>
+		/// File > New, choosing the label type of that name.
+		/// </summary>
+		private static void NewLabel(App app, string name)
+		{
+			App.OnDialog<NewLabelForm>(dialog =>
+			{
+				ListView list = App.Field<ListView>(dialog, "lvLabels");
+				foreach (ListViewItem item in list.Items)
+					item.Selected = item.Text == name;
+				dialog.DialogResult = DialogResult.OK;
+			});
+			app.Click("miFileNew_Click");
+		}
+
 		[Fact]
 		public void WindowOpensWithAnUntitledLabel()
 		{
@@ -28,14 +46,7 @@ namespace DYMO.RhinoPro.Tests
 		{
 			using (App app = new App())
 			{
-				App.OnDialog<NewLabelForm>(dialog =>
-				{
-					ListView list = App.Field<ListView>(dialog, "lvLabels");
-					foreach (ListViewItem item in list.Items)
-						item.Selected = item.Text == Strings.NewLabel_TerminalBlockName;
-					dialog.DialogResult = DialogResult.OK;
-				});
-				app.Click("miFileNew_Click");
+				NewLabel(app, Strings.NewLabel_TerminalBlockName);
 				Assert.IsType<TerminalBlockLabel>(app.Form.Framework.LabelTemplate);
 				Assert.Equal(8, app.Form.Framework.LabelData.DataTable.Columns.Count);
 			}
@@ -183,6 +194,81 @@ namespace DYMO.RhinoPro.Tests
 				app.Click("miInsertSerialize_Click");
 				Assert.Equal(3, app.Form.Framework.LabelData.RowsCount);
 				Assert.Equal("A10", app.Cell(2, 0));
+			}
+		}
+
+		[Fact]
+		public void APropertyChangedInThePaneChangesTheLabelAndIsUndone()
+		{
+			using (App app = new App())
+			{
+				object selected = app.Field<RhinoProGrid>("rhinoProGrid").SelectedObject;
+				PropertyDescriptor border = TypeDescriptor.GetProperties(selected)["Border"];
+				border.SetValue(selected, true);
+				Assert.True(app.Form.Framework.LabelTemplate.HasBorder);
+				Assert.True(app.Form.Modified);
+
+				app.Click("miEditUndo_Click");
+				Assert.False(app.Form.Framework.LabelTemplate.HasBorder);
+			}
+		}
+
+		[Fact]
+		public void TheWizardsWireMarkerPageMakesAFlagLabel()
+		{
+			using (App app = new App())
+			{
+				App.OnDialog<StartUpWizard>(dialog =>
+				{
+					App.Field<ListBox>(dialog, "lbLabelTypes").SelectedIndex = 0;
+					App.Field<Button>(dialog, "buttonFinish").PerformClick();
+				});
+				app.Click("miToolsWizard_Click");
+				Assert.IsType<FlagLabel>(app.Form.Framework.LabelTemplate);
+			}
+		}
+
+		[Fact]
+		public void TheDeviceManagerSendsALabelToThePrinter()
+		{
+			using (App app = new App())
+			{
+				string folder = Path.Combine(app.Root.Path, "labels");
+				Directory.CreateDirectory(folder);
+				app.Paste("L1");
+				app.Form.Framework.LabelManager.SaveToFile(Path.Combine(folder, "panel.rhino"));
+				Preferences.Instance.LastUsedHomeFolder = folder;
+
+				int sent = -1;
+				App.OnDialog<DeviceManagerForm>(dialog =>
+				{
+					ListView pcLabels = App.Field<ListView>(dialog, "lvPCLabels");
+					pcLabels.Items[0].Selected = true;
+					App.Call(dialog, "bnTransferLabelsToPrinter_Click", dialog, EventArgs.Empty);
+					sent = App.Field<ListView>(dialog, "lvPrinterLabels").Items.Count;
+					App.Call(dialog, "bnDownload_Click", dialog, EventArgs.Empty);
+					dialog.Close();
+				}, dialog => App.Field<ListView>(dialog, "lvPCLabels").Items.Count > 0);
+				app.Click("miToolsDeviceManager_Click");
+				Assert.Equal(1, sent);
+				string[] onDevice = Directory.GetFiles(Path.Combine(app.Root.Printer, "device"), "*.xml", SearchOption.AllDirectories);
+				Assert.Contains(onDevice, file => File.ReadAllText(file).Contains("L1"));
+			}
+		}
+
+		[Fact]
+		public void AnImageIsPlacedInTheLeader()
+		{
+			using (App app = new App())
+			{
+				NewLabel(app, Strings.NewLabel_TerminalBlockName);
+				App.OnDialog<ImageEditorForm>(dialog =>
+				{
+					dialog.SelectedImage = new Bitmap(40, 20);
+					dialog.AcceptButton.PerformClick();
+				});
+				app.Click("miInsertImageLeader_Click");
+				Assert.NotNull(((MultiCellLabel)app.Form.Framework.LabelTemplate).LeaderCell.Graphic.Image);
 			}
 		}
 	}
