@@ -355,18 +355,16 @@ namespace RhinoComLibrary
 		}
 	}
 
-	public class CInstanceClass : IInstance, CInstance
+	/// <summary>
+	/// An object the device holds as XML (instance, template, symbols, library).
+	/// </summary>
+	public abstract class DeviceXml
 	{
-		private readonly DeviceFile _file;
+		internal readonly DeviceFile _file;
 
-		internal CInstanceClass(DeviceFile file)
+		internal DeviceXml(DeviceFile file)
 		{
 			_file = file;
-		}
-
-		public virtual string TemplateName
-		{
-			get { return _file.Element("TEMPLATE"); }
 		}
 
 		public virtual void PutXml(string FileName)
@@ -377,6 +375,16 @@ namespace RhinoComLibrary
 		public virtual void GetXml(string FileName)
 		{
 			_file.Save(FileName);
+		}
+	}
+
+	public class CInstanceClass : DeviceXml, IInstance, CInstance
+	{
+		internal CInstanceClass(DeviceFile file) : base(file) { }
+
+		public virtual string TemplateName
+		{
+			get { return _file.Element("TEMPLATE"); }
 		}
 	}
 
@@ -423,24 +431,9 @@ namespace RhinoComLibrary
 		}
 	}
 
-	public class CTemplateClass : ITemplate, CTemplate
+	public class CTemplateClass : DeviceXml, ITemplate, CTemplate
 	{
-		private readonly DeviceFile _file;
-
-		internal CTemplateClass(DeviceFile file)
-		{
-			_file = file;
-		}
-
-		public virtual void PutXml(string FileName)
-		{
-			_file.Xml = File.ReadAllBytes(FileName);
-		}
-
-		public virtual void GetXml(string FileName)
-		{
-			_file.Save(FileName);
-		}
+		internal CTemplateClass(DeviceFile file) : base(file) { }
 	}
 
 	public class CTemplateEnumeratorClass : DeviceFileList, ITemplateEnumerator, CTemplateEnumerator
@@ -484,24 +477,9 @@ namespace RhinoComLibrary
 		}
 	}
 
-	public class CSymbolsClass : ISymbols, CSymbols
+	public class CSymbolsClass : DeviceXml, ISymbols, CSymbols
 	{
-		private readonly DeviceFile _file;
-
-		internal CSymbolsClass(DeviceFile file)
-		{
-			_file = file;
-		}
-
-		public virtual void PutXml(string FileName)
-		{
-			_file.Xml = File.ReadAllBytes(FileName);
-		}
-
-		public virtual void GetXml(string FileName)
-		{
-			_file.Save(FileName);
-		}
+		internal CSymbolsClass(DeviceFile file) : base(file) { }
 	}
 
 	public class CSymbolsEnumeratorClass : DeviceFileList, ISymbolsEnumerator, CSymbolsEnumerator
@@ -535,24 +513,9 @@ namespace RhinoComLibrary
 		}
 	}
 
-	public class CLibraryClass : ILibrary, CLibrary
+	public class CLibraryClass : DeviceXml, ILibrary, CLibrary
 	{
-		private readonly DeviceFile _file;
-
-		internal CLibraryClass(DeviceFile file)
-		{
-			_file = file;
-		}
-
-		public virtual void PutXml(string FileName)
-		{
-			_file.Xml = File.ReadAllBytes(FileName);
-		}
-
-		public virtual void GetXml(string FileName)
-		{
-			_file.Save(FileName);
-		}
+		internal CLibraryClass(DeviceFile file) : base(file) { }
 	}
 
 	public class CLibraryEnumeratorClass : DeviceFileList, ILibraryEnumerator, CLibraryEnumerator
