@@ -62,11 +62,6 @@ namespace DYMO.RhinoPro
 			_adapters = adapters;
 		}
 
-		public override bool IsReadOnly
-		{
-			get { return _property.IsReadOnly; }
-		}
-
 		public override object GetValue(object component)
 		{
 			object value = _property.GetValue(_adapters[0]);
@@ -93,11 +88,6 @@ namespace DYMO.RhinoPro
 			: base(owner, property)
 		{
 			_property = property;
-		}
-
-		public override bool IsReadOnly
-		{
-			get { return _property.IsReadOnly; }
 		}
 
 		public override object GetValue(object component)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using DYMO.RhinoPro.SDK;
@@ -29,6 +30,16 @@ namespace DYMO.RhinoPro
 		public virtual string Text
 		{
 			get { return Quote(_text.ToString()); }
+		}
+
+		/// <summary>
+		/// Visits the items and gives back the text.
+		/// </summary>
+		public string Write(IEnumerable<ICellDataItem> items)
+		{
+			foreach (ICellDataItem item in items)
+				item.Visit(this);
+			return Text;
 		}
 
 		/// <summary>
@@ -93,10 +104,7 @@ namespace DYMO.RhinoPro
 					string[] fields = new string[names.Length];
 					for (int col = 0; col < fields.Length; col++)
 					{
-						CopyVisitor visitor = new CopyVisitor(CopyVisitor.ExportMode.Common);
-						foreach (ICellDataItem item in LabelData[row, col].Items)
-							item.Visit(visitor);
-						fields[col] = visitor.Text;
+						fields[col] = new CopyVisitor(CopyVisitor.ExportMode.Common).Write(LabelData[row, col].Items);
 					}
 					writer.Write(string.Join(",", fields) + "\r\n");
 				}

@@ -230,7 +230,7 @@ namespace DYMO.RhinoPro
 				return;
 			if (IsCurrentCellInEditMode)
 				EndEdit();
-			table.Rows.InsertAt(table.NewRow(), Math.Min(RowPosition, table.Rows.Count));
+			table.Rows.InsertAt(table.NewRow(), RowPosition);
 		}
 
 		/// <summary>
@@ -344,11 +344,7 @@ namespace DYMO.RhinoPro
 		/// </summary>
 		public string CopyFromEditorAsString(CopyVisitor visitor)
 		{
-			if (Editor == null)
-				return "";
-			foreach (ICellDataItem item in Editor.SelectedData().Items)
-				item.Visit(visitor);
-			return visitor.Text;
+			return Editor == null ? "" : visitor.Write(Editor.SelectedData().Items);
 		}
 
 		private List<DataGridViewCell> SelectedCellsInOrder()
@@ -381,10 +377,7 @@ namespace DYMO.RhinoPro
 				if (row != -1)
 					text.Append(cell.RowIndex != row ? "\r\n" : "\t");
 				row = cell.RowIndex;
-				CopyVisitor visitor = new CopyVisitor(mode);
-				foreach (ICellDataItem item in ((CellData)cell.Value).Items)
-					item.Visit(visitor);
-				text.Append(visitor.Text);
+				text.Append(new CopyVisitor(mode).Write(((CellData)cell.Value).Items));
 			}
 			return text.ToString();
 		}
@@ -392,12 +385,7 @@ namespace DYMO.RhinoPro
 		public string GetDataGridCurrentCellAsString()
 		{
 			CellData data = CurrentCell != null ? CurrentCell.Value as CellData : null;
-			if (data == null)
-				return "";
-			CopyVisitorSimple visitor = new CopyVisitorSimple();
-			foreach (ICellDataItem item in data.Items)
-				item.Visit(visitor);
-			return visitor.Text;
+			return data == null ? "" : new CopyVisitorSimple().Write(data.Items);
 		}
 
 		#endregion

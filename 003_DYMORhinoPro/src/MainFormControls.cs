@@ -13,13 +13,14 @@ namespace DYMO.RhinoPro
 	public class ComboLabelItem
 	{
 		private readonly string _name;
-		private readonly int _imageIndex;
 		private readonly Type _labelType;
 
+		/// <summary>
+		/// The lists show no images: imageIndex is not used.
+		/// </summary>
 		public ComboLabelItem(string name, int imageIndex, Type labelType)
 		{
 			_name = name;
-			_imageIndex = imageIndex;
 			_labelType = labelType;
 		}
 

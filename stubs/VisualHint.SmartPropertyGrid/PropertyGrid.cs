@@ -173,34 +173,32 @@ namespace VisualHint.SmartPropertyGrid
 		}
 	}
 
-	public class PropertyChangedEventArgs : EventArgs
+	/// <summary>
+	/// The property an event is about.
+	/// </summary>
+	public class PropertyEventArgs : EventArgs
 	{
 		public PropertyEnumerator PropertyEnum { get; private set; }
 
-		public PropertyChangedEventArgs(PropertyEnumerator propertyEnum)
+		public PropertyEventArgs(PropertyEnumerator propertyEnum)
 		{
 			PropertyEnum = propertyEnum;
 		}
 	}
 
-	public class PropertySelectedEventArgs : EventArgs
+	public class PropertyChangedEventArgs : PropertyEventArgs
 	{
-		public PropertyEnumerator PropertyEnum { get; private set; }
-
-		public PropertySelectedEventArgs(PropertyEnumerator propertyEnum)
-		{
-			PropertyEnum = propertyEnum;
-		}
+		public PropertyChangedEventArgs(PropertyEnumerator propertyEnum) : base(propertyEnum) { }
 	}
 
-	public class PropertyCreatedEventArgs : EventArgs
+	public class PropertySelectedEventArgs : PropertyEventArgs
 	{
-		public PropertyEnumerator PropertyEnum { get; private set; }
+		public PropertySelectedEventArgs(PropertyEnumerator propertyEnum) : base(propertyEnum) { }
+	}
 
-		public PropertyCreatedEventArgs(PropertyEnumerator propertyEnum)
-		{
-			PropertyEnum = propertyEnum;
-		}
+	public class PropertyCreatedEventArgs : PropertyEventArgs
+	{
+		public PropertyCreatedEventArgs(PropertyEnumerator propertyEnum) : base(propertyEnum) { }
 	}
 
 	public class InPlaceCtrlVisibleEventArgs : EventArgs
