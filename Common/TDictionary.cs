@@ -27,7 +27,8 @@ namespace DYMO.Common
 
 		public string AsString(string key)
 		{
-			object value = this[key];
+			object value;
+			TryGetValue(key, out value);
 			return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
 

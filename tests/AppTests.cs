@@ -79,6 +79,23 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		[Fact]
+		public void FileExitSavesTheRecentFilesThatTheNextStartOffers()
+		{
+			using (App app = new App())
+			{
+				string file = Path.Combine(app.Root.Path, "cables.rhino");
+				Preferences.Instance.AddIntoRecentFilesList(file);
+				app.Click("miFileExit_Click");
+				Assert.True(app.Form.IsDisposed);
+
+				// The next start reads the list back from the preferences file.
+				Preferences.Instance.ClearRecentFilesList();
+				using (MainForm next = new MainForm())
+					Assert.Equal(file, App.Field<ToolStripMenuItem>(next, "miFileRecent").DropDownItems[0].Tag);
+			}
+		}
+
+		[Fact]
 		public void PrintSendsTheChosenCopiesToThePrinter()
 		{
 			using (App app = new App())

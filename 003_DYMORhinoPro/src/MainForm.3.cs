@@ -954,7 +954,7 @@ namespace DYMO.RhinoPro
 
         private void miFileExit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            Close();
         }
 
         internal bool CanPaste()

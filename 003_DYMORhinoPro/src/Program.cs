@@ -15,7 +15,12 @@ namespace DYMO.RhinoPro
 		[STAThread]
 		static void Main(string[] args)
 		{
-			Thread.CurrentThread.CurrentUICulture = new CultureInfo(Preferences.Instance.LoadCurrentCulture());
+			CultureInfo culture = new CultureInfo(Preferences.Instance.LoadCurrentCulture());
+			// Mono's Application.CurrentCulture is the UI culture: keep the machine's region
+			// (en-US, LCID 1033) when it speaks the chosen language.
+			if (CultureInfo.CurrentCulture.TwoLetterISOLanguageName == culture.Name)
+				culture = CultureInfo.CurrentCulture;
+			Thread.CurrentThread.CurrentUICulture = culture;
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Application.ThreadException += ApplicationThreadExceptionHandler.OnThreadException;
