@@ -61,6 +61,16 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		/// <summary>
+		/// Key presses of the characters, to the grid or to its cell editor once one is open.
+		/// </summary>
+		public void Type(string text)
+		{
+			foreach (char c in text)
+				Call(Grid.IsCurrentCellInEditMode ? Grid.EditingControl : Grid, "OnKeyPress", new KeyPressEventArgs(c));
+			Pump();
+		}
+
+		/// <summary>
 		/// The text of a cell of the label's data.
 		/// </summary>
 		public string Cell(int row, int col)

@@ -246,6 +246,50 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		[Fact]
+		public void TheWizardMakesAPatchPanelLabelWithTheFilesData()
+		{
+			using (App app = new App())
+			{
+				string file = Path.Combine(app.Root.Path, "ports.csv");
+				File.WriteAllLines(file, new[] { "A1,A2,A3", "B1,B2,B3", "C1,C2,C3" });
+				App.OnDialog<StartUpWizard>(dialog =>
+				{
+					App.Field<ListBox>(dialog, "lbLabelTypes").SelectedIndex = 3;
+					// As the data page's Import button leaves it.
+					typeof(WizardItem_DataSourcePage).GetField("_dataFilename", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.SetValue(dialog.PageCollection.GetPage(2), file);
+					App.Field<Button>(dialog, "buttonFinish").PerformClick();
+				});
+				app.Click("miToolsWizard_Click");
+				Assert.IsType<PatchPanelLabel>(app.Form.Framework.LabelTemplate);
+				// Nine values over six ports: two rows, and the grid's new row.
+				Assert.Equal(2, app.Form.Framework.LabelData.RowsCount);
+				Assert.Equal(3, app.Grid.RowCount);
+				Assert.Equal("C3", app.Grid[2, 1].Value.ToString());
+			}
+		}
+
+		[Fact]
+		public void RowsTypedOneAfterTheOtherAreTheLabelsRows()
+		{
+			using (App app = new App())
+			{
+				foreach (string text in new[] { "R1", "R2" })
+				{
+					// Into the new row, ended as the end-edit key ends it.
+					app.Grid.CurrentCell = app.Grid[0, app.Grid.NewRowIndex];
+					app.Type(text);
+					app.Grid.EndEdit();
+					App.Pump();
+				}
+				Assert.Equal(new[] { "R1", "R2" }, new[] { app.Cell(0, 0), app.Cell(1, 0) });
+				Assert.Equal(2, app.Form.Framework.LabelData.RowsCount);
+				Assert.Equal(3, app.Grid.RowCount);
+				Assert.True(app.Form.Modified);
+			}
+		}
+
+		[Fact]
 		public void TheDeviceManagerSendsALabelToThePrinter()
 		{
 			using (App app = new App())

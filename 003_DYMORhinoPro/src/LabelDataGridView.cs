@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DYMO.RhinoPro.SDK;
@@ -15,8 +16,11 @@ namespace DYMO.RhinoPro
 	/// </summary>
 	public class LabelDataGridView : DataGridView
 	{
+		internal static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
 		private bool _isEndEdit;
-		private bool _isAddingRow;
+		private bool _cellBeginEditRaised;
+		private bool _droppingRow;
+		private DataRow _newRow;
 
 		public event EventHandler DeleteKeyPressed;
 		public event EventHandler InsertKeyPressed;
@@ -39,15 +43,9 @@ namespace DYMO.RhinoPro
 			get { return DataSource; }
 			set
 			{
-				// The row Mono's grid adds as soon as the cursor enters the new row goes, unless
-				// something was typed into it.
-				if (Table != null)
-					foreach (DataRowView view in Table.DefaultView)
-						if (view.IsNew)
-						{
-							view.CancelEdit();
-							break;
-						}
+				// Mono moves the cursor off the old columns with their cells still selected, and
+				// the program would look for those columns in the new label.
+				ClearSelection();
 				DataSource = null;
 				Columns.Clear();
 				DataTable table = value as DataTable;
@@ -88,22 +86,14 @@ namespace DYMO.RhinoPro
 		}
 
 		/// <summary>
-		/// Mono's grid adds the new row as soon as the cursor enters it, and moving the cursor
-		/// into the row it has just added would add another: only the first one counts.
+		/// Mono's grid adds the new row to the data as soon as the cursor enters it, and its
+		/// handling of that pending row breaks the grid (a committed row shows twice, leaving the
+		/// row throws): under Mono a data row is added once an edit starts there (BeginEdit).
 		/// </summary>
 		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
 		{
-			if (_isAddingRow)
-				return;
-			_isAddingRow = true;
-			try
-			{
+			if (!IsMono)
 				base.OnUserAddedRow(e);
-			}
-			finally
-			{
-				_isAddingRow = false;
-			}
 		}
 
 		/// <summary>
@@ -112,9 +102,122 @@ namespace DYMO.RhinoPro
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (IsCurrentCellInEditMode && keyData == Preferences.Instance.EndEditKeys && Type.GetType("Mono.Runtime") != null)
+			if (IsCurrentCellInEditMode && keyData == Preferences.Instance.EndEditKeys && IsMono)
 				return EndEdit();
 			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		/// <summary>
+		/// Under Mono an edit of the new row goes into a data row added for it, after the undo
+		/// snapshot that CellBeginEdit takes; and Mono's grid doesn't give the editor the keyboard.
+		/// </summary>
+		public override bool BeginEdit(bool selectAll)
+		{
+			if (IsMono && CurrentCell != null && CurrentCell.RowIndex == NewRowIndex && !CurrentCell.ReadOnly)
+			{
+				DataGridViewCellCancelEventArgs e = new DataGridViewCellCancelEventArgs(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
+				OnCellBeginEdit(e);
+				if (e.Cancel)
+					return false;
+				DataRow row = Table.NewRow();
+				Table.Rows.Add(row);
+				CurrentCell = this[CurrentCell.ColumnIndex, NewRowIndex - 1];
+				_newRow = row;
+				_cellBeginEditRaised = true;
+			}
+			try
+			{
+				if (!base.BeginEdit(selectAll))
+					return false;
+			}
+			finally
+			{
+				_cellBeginEditRaised = false;
+			}
+			EditingControl.Focus();
+			return true;
+		}
+
+		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+		{
+			if (!_cellBeginEditRaised)
+				base.OnCellBeginEdit(e);
+		}
+
+		/// <summary>
+		/// An edit that leaves the row added for it empty changes nothing.
+		/// </summary>
+		protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+		{
+			if (_newRow == null || !IsEmpty(_newRow))
+				base.OnCellEndEdit(e);
+		}
+
+		protected override void OnCurrentCellChanged(EventArgs e)
+		{
+			if (_droppingRow)
+				return;
+			DropEmptyNewRow();
+			base.OnCurrentCellChanged(e);
+		}
+
+		/// <summary>
+		/// As on Windows, entering the grid with no current cell makes the first one current.
+		/// </summary>
+		protected override void OnEnter(EventArgs e)
+		{
+			base.OnEnter(e);
+			if (IsMono && CurrentCell == null && RowCount > 0 && ColumnCount > 0)
+				CurrentCell = this[0, 0];
+		}
+
+		/// <summary>
+		/// The row added for an edit of the new row goes again once the edit has left it empty.
+		/// </summary>
+		private void DropEmptyNewRow()
+		{
+			if (_newRow == null || IsCurrentCellInEditMode)
+				return;
+			DataRow row = _newRow;
+			_newRow = null;
+			if (!IsEmpty(row) || row.RowState == DataRowState.Detached)
+				return;
+			// Mono moves the cursor with the data's position while the row goes, and the program
+			// would read the row's data then: the cursor is set once it has gone.
+			DataGridViewCell cell = CurrentCell;
+			DataRowView view = cell != null ? cell.OwningRow.DataBoundItem as DataRowView : null;
+			if (view != null && view.Row == row)
+				cell = this[cell.ColumnIndex, NewRowIndex];
+			_droppingRow = true;
+			try
+			{
+				row.Table.Rows.Remove(row);
+			}
+			finally
+			{
+				_droppingRow = false;
+			}
+			if (cell != null)
+				CurrentCell = cell;
+		}
+
+		private static bool IsEmpty(DataRow row)
+		{
+			foreach (object value in row.ItemArray)
+				if (!((CellData)value).IsEmpty)
+					return false;
+			return true;
+		}
+
+		/// <summary>
+		/// Mono's grid doesn't hand typed characters to the current cell, which starts the edit
+		/// with them.
+		/// </summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+			if (IsMono && !e.Handled && CurrentCell != null && !IsCurrentCellInEditMode)
+				typeof(DataGridViewCell).GetMethod("OnKeyPressInternal", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(CurrentCell, new object[] { e, CurrentCell.RowIndex });
 		}
 
 		public new bool EndEdit()
@@ -127,6 +230,7 @@ namespace DYMO.RhinoPro
 			finally
 			{
 				_isEndEdit = false;
+				DropEmptyNewRow();
 			}
 		}
 
@@ -351,7 +455,7 @@ namespace DYMO.RhinoPro
 		{
 			List<DataGridViewCell> cells = new List<DataGridViewCell>();
 			foreach (DataGridViewCell cell in SelectedCells)
-				if (cell.Value is CellData)
+				if (cell.Value is CellData && !cell.OwningRow.IsNewRow)
 					cells.Add(cell);
 			cells.Sort((a, b) => a.RowIndex != b.RowIndex ? a.RowIndex.CompareTo(b.RowIndex) : a.ColumnIndex.CompareTo(b.ColumnIndex));
 			return cells;
@@ -429,7 +533,10 @@ namespace DYMO.RhinoPro
 					return true;
 				}
 			}
-			return base.ProcessDataGridViewKey(e);
+			bool processed = base.ProcessDataGridViewKey(e);
+			// Escape cancels an edit without ending it.
+			DropEmptyNewRow();
+			return processed;
 		}
 	}
 }

@@ -2,6 +2,7 @@ namespace DYMO.RhinoPro
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Reflection;
 	using System.Windows.Forms;
 	using System.Drawing;
 
@@ -191,6 +192,24 @@ namespace DYMO.RhinoPro
 			editor.Data = this.Value as CellData;
 		}
 
+		/// <summary>
+		/// Mono's base keeps the editor in the grid, on screen and taking the grid's keys, after
+		/// the edit has ended: it is dropped as Mono's own cells drop theirs, the keyboard going
+		/// back to the grid.
+		/// </summary>
+		public override void DetachEditingControl()
+		{
+			base.DetachEditingControl();
+			if (LabelDataGridView.IsMono)
+			{
+				if (this.DataGridView.EditingControl.ContainsFocus)
+				{
+					this.DataGridView.Focus();
+				}
+				typeof(DataGridView).GetProperty("EditingControlInternal", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.DataGridView, null, null);
+			}
+		}
+
 		public override Type EditType
 		{
 			get
@@ -226,8 +245,9 @@ namespace DYMO.RhinoPro
 				if (e.Button == MouseButtons.Left)
 				{
 					// A left click on the cell that is already current starts editing at once and
-					// does not wait for a second click.
-					if (p.X == e.ColumnIndex && p.Y == e.RowIndex)
+					// does not wait for a second click. Mono's grid makes the clicked cell current
+					// before this, and starts that edit itself.
+					if (p.X == e.ColumnIndex && p.Y == e.RowIndex && !LabelDataGridView.IsMono)
 					{
 						if (!this.IsInEditMode && this.DataGridView.EditMode != DataGridViewEditMode.EditProgrammatically)
 						{
