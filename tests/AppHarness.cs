@@ -17,10 +17,16 @@ namespace DYMO.RhinoPro.Tests
 		public readonly SimRoot Root = new SimRoot();
 		public readonly MainForm Form;
 
-		public App(string commandFileName = null)
+		/// <param name="printerIni">the settings of the one printer (printer.ini), if not the default</param>
+		public App(string commandFileName = null, string printerIni = null)
 		{
 			// The program's own settings go beside the printers' folder, not into it.
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root.Path + "-config");
+			if (printerIni != null)
+			{
+				Directory.CreateDirectory(Root.Printer);
+				File.WriteAllText(Path.Combine(Root.Printer, "printer.ini"), printerIni);
+			}
 			Form = new MainForm();
 			if (commandFileName != null)
 				Form.CommandFileName = commandFileName;
@@ -112,7 +118,7 @@ namespace DYMO.RhinoPro.Tests
 					if (form is T && form.Visible)
 					{
 						if (ready != null && !ready((T)form))
-							return;
+							continue;
 						timer.Stop();
 						timer.Dispose();
 						action((T)form);

@@ -231,6 +231,82 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		[Fact]
+		public void ATapeWidthChosenInThePaneIsTheNextLabelsWidth()
+		{
+			TapeWidth lastUsed = Preferences.Instance.LastUsedTapeWidth;
+			try
+			{
+				using (App app = new App())
+				{
+					// As the pane's drop-down sets it, through the grid the pane shows.
+					object shown = ((System.Windows.Forms.PropertyGrid)app.Field<RhinoProGrid>("rhinoProGrid").Controls[0]).SelectedObject;
+					PropertyDescriptor tapeWidth = TypeDescriptor.GetProperties(shown)["TapeWidth"];
+					RangeTapeWidth value = new RangeTapeWidth((RangeTapeWidth)tapeWidth.GetValue(shown)) { _tapeWidth = TapeWidth.Standard24mm };
+					tapeWidth.SetValue(shown, value);
+
+					// The label changed: not saved.
+					App.OnDialog<Form>(box => box.DialogResult = DialogResult.No, box => box != app.Form && box.Modal);
+					NewLabel(app, Strings.NewLabel_GeneralName);
+					Assert.Equal(TapeWidth.Standard24mm, app.Form.Framework.LabelTemplate.TapeWidth);
+				}
+			}
+			finally
+			{
+				Preferences.Instance.LastUsedTapeWidth = lastUsed;
+			}
+		}
+
+		[Fact]
+		public void ACellImageIsPlacedInTheSelectedCell()
+		{
+			using (App app = new App())
+			{
+				app.Paste("A");
+				App.OnDialog<ImageEditorForm>(dialog =>
+				{
+					dialog.SelectedImage = new Bitmap(40, 20);
+					dialog.AcceptButton.PerformClick();
+				});
+				app.Click("miInsertImageCell_CLick");
+				Assert.Contains(app.Form.Framework.LabelTemplate.AllCells, cell => cell.HasGraphics);
+			}
+		}
+
+		[Fact]
+		public void APrinterWithoutTheLastUsedWidthStartsAndMakesNewLabels()
+		{
+			using (App app = new App(printerIni: "Tapes=24"))
+			{
+				Assert.Equal(TapeWidth.Standard24mm, app.Form.Framework.LabelTemplate.TapeWidth);
+				NewLabel(app, Strings.NewLabel_FlagName);
+				Assert.Equal(TapeWidth.Standard24mm, app.Form.Framework.LabelTemplate.TapeWidth);
+			}
+		}
+
+		[Fact]
+		public void TheWizardStaysOpenOnAnInvalidPage()
+		{
+			using (App app = new App())
+			{
+				bool open = false;
+				App.OnDialog<StartUpWizard>(dialog =>
+				{
+					App.Field<ListBox>(dialog, "lbLabelTypes").SelectedIndex = 5;
+					App.Field<ComboBox>(dialog.PageCollection.GetPage(0), "cbTerminals").Text = "0";
+					bool closed = false;
+					dialog.FormClosed += (sender, e) => closed = true;
+					// The warning about the page is answered.
+					App.OnDialog<Form>(box => box.Close(), box => !(box is StartUpWizard) && box.Modal);
+					App.Field<Button>(dialog, "buttonFinish").PerformClick();
+					App.Pump();
+					open = !closed && dialog.DialogResult == DialogResult.None;
+				});
+				app.Click("miToolsWizard_Click");
+				Assert.True(open);
+			}
+		}
+
+		[Fact]
 		public void TheWizardsWireMarkerPageMakesAFlagLabel()
 		{
 			using (App app = new App())

@@ -65,8 +65,8 @@ namespace DYMO.RhinoPro
 		public override object GetValue(object component)
 		{
 			object value = _property.GetValue(_adapters[0]);
-			foreach (DynamicTypeDescriptor adapter in _adapters)
-				if (!Equals(_property.GetValue(adapter), value))
+			for (int i = 1; i < _adapters.Count; i++)
+				if (!Equals(_property.GetValue(_adapters[i]), value))
 					return null;
 			return value;
 		}
@@ -101,8 +101,14 @@ namespace DYMO.RhinoPro
 			change.Add("OldValue", GetValue(component));
 			change.Add("NewValue", value);
 			NotificationManager.DefaultManager.SendNotification(BeforeSetValueNotification, this, change);
-			_property.SetValue(Owner, value);
-			NotificationManager.DefaultManager.SendNotification(AfterSetValueNotification, this, change);
+			try
+			{
+				_property.SetValue(Owner, value);
+			}
+			finally
+			{
+				NotificationManager.DefaultManager.SendNotification(AfterSetValueNotification, this, change);
+			}
 		}
 	}
 }

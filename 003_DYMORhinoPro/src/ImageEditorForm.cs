@@ -47,6 +47,12 @@ namespace DYMO.RhinoPro
 			Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(292, 295), Size = new Size(75, 25) };
 			Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(373, 295), Size = new Size(75, 25) };
 			Controls.AddRange(new Control[] { _preview, browse, remove, left, right, smaller, larger, _size, _place, ok, cancel });
+			ToolTip toolTip = new ToolTip();
+			toolTip.SetToolTip(remove, Strings.sImageRemove);
+			toolTip.SetToolTip(left, Strings.sImageRotateLeft);
+			toolTip.SetToolTip(right, Strings.sImageRotateRight);
+			toolTip.SetToolTip(smaller, Strings.sImageSmaller);
+			toolTip.SetToolTip(larger, Strings.sImageLarger);
 			AcceptButton = ok;
 			CancelButton = cancel;
 			UpdatePlace();

@@ -114,6 +114,9 @@ namespace DYMO.RhinoPro
                 // takes the last used width.
                 if (labelType != typeof(SelfLaminatedLabel))
                     this.Framework.LabelTemplate.TapeWidth = Preferences.Instance.LastUsedTapeWidth;
+                // A width the current printer has no tape of is mapped to one it has, as a
+                // printer change maps it.
+                this.Framework.CurrentPrinterName = this.Framework.CurrentPrinterName;
                 // Defaults are applied after the tape width, on the template that NewLabel has
                 // just created.
                 this.SetDefaultParametersForNewLabel(labelType, this.Framework.LabelTemplate);

@@ -491,6 +491,36 @@ namespace DYMO.RhinoPro {
             }
         }
         
+        internal static string sImageLarger {
+            get {
+                return ResourceManager.GetString("sImageLarger", resourceCulture);
+            }
+        }
+        
+        internal static string sImageRemove {
+            get {
+                return ResourceManager.GetString("sImageRemove", resourceCulture);
+            }
+        }
+        
+        internal static string sImageRotateLeft {
+            get {
+                return ResourceManager.GetString("sImageRotateLeft", resourceCulture);
+            }
+        }
+        
+        internal static string sImageRotateRight {
+            get {
+                return ResourceManager.GetString("sImageRotateRight", resourceCulture);
+            }
+        }
+        
+        internal static string sImageSmaller {
+            get {
+                return ResourceManager.GetString("sImageSmaller", resourceCulture);
+            }
+        }
+        
         internal static string sImportEnterDelimiter {
             get {
                 return ResourceManager.GetString("sImportEnterDelimiter", resourceCulture);

@@ -102,7 +102,8 @@ namespace DYMOBarcodeLib
 						return BarcodeError.OddCount;
 					return text.Length > 80 ? BarcodeError.TooLong : BarcodeError.None;
 				case BarcodeType.UPCA:
-					return Digits(text, 11, 12);
+					BarcodeError error = Digits(text, 11, 12);
+					return error == BarcodeError.None && text.Length == 12 && !CheckDigitFits(text) ? BarcodeError.InvalidChar : error;
 				case BarcodeType.UPCE:
 					return Digits(text, 6, 8);
 				case BarcodeType.EAN8:
@@ -150,6 +151,18 @@ namespace DYMOBarcodeLib
 			return text.Length < minLength || text.Length > maxLength ? BarcodeError.InvalidChar : BarcodeError.None;
 		}
 
+		/// <summary>
+		/// Whether the last digit is the check digit of the others (weights 3 and 1 from the
+		/// right).
+		/// </summary>
+		private static bool CheckDigitFits(string digits)
+		{
+			int sum = 0;
+			for (int i = digits.Length - 2, weight = 3; i >= 0; i--, weight = 4 - weight)
+				sum += (digits[i] - '0') * weight;
+			return (10 - sum % 10) % 10 == digits[digits.Length - 1] - '0';
+		}
+
 		private static BarcodeFormat FormatOf(BarcodeType type)
 		{
 			switch (type)
@@ -188,7 +201,9 @@ namespace DYMOBarcodeLib
 		/// </summary>
 		private BitMatrix Encode()
 		{
-			return new MultiFormatWriter().encode(BarcodeText, FormatOf(BarcodeType), 0, 0);
+			// Six UPC-E digits are the code of number system 0.
+			string text = BarcodeType == BarcodeType.UPCE && BarcodeText.Length == 6 ? "0" + BarcodeText : BarcodeText;
+			return new MultiFormatWriter().encode(text, FormatOf(BarcodeType), 0, 0);
 		}
 
 		/// <summary>

@@ -87,7 +87,12 @@ namespace RhinoComLibrary
 				case eBarcode_Type.Ean13: format = BarcodeFormat.EAN_13; break;
 				case eBarcode_Type.Ean8: format = BarcodeFormat.EAN_8; break;
 				case eBarcode_Type.Upca: format = BarcodeFormat.UPC_A; break;
-				case eBarcode_Type.Upce: format = BarcodeFormat.UPC_E; break;
+				case eBarcode_Type.Upce:
+					// Six digits are the code of number system 0.
+					format = BarcodeFormat.UPC_E;
+					if (Barcode.Length == 6)
+						Barcode = "0" + Barcode;
+					break;
 				default: format = BarcodeFormat.ITF; break;
 			}
 			try

@@ -43,14 +43,21 @@ namespace VisualHint.SmartPropertyGrid
 	public class PropertyValue
 	{
 		private readonly PropertyDescriptor _descriptor;
+		private bool? _readOnly;
 
 		internal PropertyValue(PropertyDescriptor descriptor)
 		{
 			_descriptor = descriptor;
-			ReadOnly = descriptor.IsReadOnly;
 		}
 
-		public bool ReadOnly { get; set; }
+		/// <summary>
+		/// As set, else as the property is now.
+		/// </summary>
+		public bool ReadOnly
+		{
+			get { return _readOnly ?? _descriptor.IsReadOnly; }
+			set { _readOnly = value; }
+		}
 
 		public TypeConverter TypeConverter
 		{
@@ -290,7 +297,6 @@ namespace VisualHint.SmartPropertyGrid
 				ToolbarVisible = false,
 				PropertySort = PropertySort.Categorized,
 			};
-			_grid.PropertyValueChanged += (sender, e) => OnPropertyChanged(new PropertyChangedEventArgs(EnumeratorOf(e.ChangedItem)));
 			_grid.SelectedGridItemChanged += (sender, e) =>
 			{
 				PropertyEnumerator selected = EnumeratorOf(e.NewSelection);
@@ -349,7 +355,7 @@ namespace VisualHint.SmartPropertyGrid
 						foreach (PropertyDescriptor descriptor in category)
 							AddRow(new Property { Name = descriptor.Name, DisplayName = descriptor.DisplayName, Descriptor = descriptor, Value = new PropertyValue(descriptor) }, parent);
 					}
-				_grid.SelectedObject = value;
+				_grid.SelectedObject = value == null ? null : new ShownObject(this, value);
 				for (int i = 0; i < _rows.Count; i++)
 					if (PropertyCreatedEvent != null)
 						PropertyCreatedEvent(this, new PropertyCreatedEventArgs(new PropertyEnumerator(_rows, _parents, i)));
@@ -382,6 +388,8 @@ namespace VisualHint.SmartPropertyGrid
 		{
 			if (propertyEnum.Property != null)
 				propertyEnum.Property.Enabled = enable;
+			if (_updateCount == 0)
+				_grid.Refresh();
 		}
 
 		public void ExpandProperty(PropertyEnumerator propertyEnum, bool expand)
@@ -419,6 +427,89 @@ namespace VisualHint.SmartPropertyGrid
 		{
 			if (PropertyChangedEvent != null)
 				PropertyChangedEvent(this, e);
+		}
+
+		/// <summary>
+		/// A value the user sets: a refused one is shown, and a taken one reported.
+		/// </summary>
+		private void SetValue(PropertyDescriptor descriptor, object component, object value)
+		{
+			try
+			{
+				descriptor.SetValue(component, value);
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show(this, e.GetBaseException().Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			OnPropertyChanged(new PropertyChangedEventArgs(new PropertyEnumerator(_rows, _parents, _rows.FindIndex(row => row.Descriptor != null && row.Name == descriptor.Name))));
+		}
+
+		/// <summary>
+		/// The selected object as the inner grid sees it: its properties are set through the
+		/// pane, and can't be edited while read-only or disabled there.
+		/// </summary>
+		private class ShownObject : CustomTypeDescriptor
+		{
+			private readonly PropertyGrid _pane;
+			private readonly object _value;
+
+			public ShownObject(PropertyGrid pane, object value)
+			{
+				_pane = pane;
+				_value = value;
+			}
+
+			public override PropertyDescriptorCollection GetProperties()
+			{
+				return GetProperties(null);
+			}
+
+			public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+			{
+				return new PropertyDescriptorCollection(TypeDescriptor.GetProperties(_value, attributes).Cast<PropertyDescriptor>().Select(p => (PropertyDescriptor)new ShownProperty(_pane, p, _value)).ToArray());
+			}
+		}
+
+		/// <summary>
+		/// A property of the selected object, whatever component the inner grid passes (Mono's
+		/// passes the one it shows).
+		/// </summary>
+		private class ShownProperty : PropertyDescriptor
+		{
+			private readonly PropertyGrid _pane;
+			private readonly PropertyDescriptor _property;
+			private readonly object _owner;
+
+			public ShownProperty(PropertyGrid pane, PropertyDescriptor property, object owner) : base(property)
+			{
+				_pane = pane;
+				_property = property;
+				_owner = owner;
+			}
+
+			public override bool IsReadOnly
+			{
+				get
+				{
+					Property row = _pane._rows.Find(r => r.Descriptor != null && r.Name == Name);
+					return _property.IsReadOnly || (row != null && (row.Value.ReadOnly || !row.Enabled));
+				}
+			}
+
+			public override Type ComponentType { get { return _property.ComponentType; } }
+			public override Type PropertyType { get { return _property.PropertyType; } }
+			public override string DisplayName { get { return _property.DisplayName; } }
+			public override string Description { get { return _property.Description; } }
+			public override string Category { get { return _property.Category; } }
+			public override TypeConverter Converter { get { return _property.Converter; } }
+			public override object GetEditor(Type editorBaseType) { return _property.GetEditor(editorBaseType); }
+			public override bool CanResetValue(object component) { return _property.CanResetValue(_owner); }
+			public override object GetValue(object component) { return _property.GetValue(_owner); }
+			public override void ResetValue(object component) { _property.ResetValue(_owner); }
+			public override bool ShouldSerializeValue(object component) { return _property.ShouldSerializeValue(_owner); }
+			public override void SetValue(object component, object value) { _pane.SetValue(_property, _owner, value); }
 		}
 
 		protected virtual void OnPropertySelected(PropertySelectedEventArgs e)

@@ -101,10 +101,8 @@ namespace DYMO.RhinoPro.Wizard
             bool needResize = ProcessGraphicPage(tTemplate, GetPageState(2));
 
             // data source page
-            needResize ^= ProcessDataSourcePage(tTemplate, GetPageState(3));
+            needResize |= ProcessDataSourcePage(tTemplate, GetPageState(3));
 
-            // The graphics and data source results are combined with exclusive or, so when both
-            // report true the result is false.
             return needResize;
         }
 
@@ -178,7 +176,7 @@ namespace DYMO.RhinoPro.Wizard
             bool needResize = ProcessGraphicPage(tTemplate, GetPageState(1));
 
             // data source page
-            needResize ^= ProcessDataSourcePage(tTemplate, GetPageState(2));
+            needResize |= ProcessDataSourcePage(tTemplate, GetPageState(2));
 
             return needResize;
         }

@@ -283,7 +283,6 @@ namespace DYMO.RhinoPro.Wizard
     
 		private void buttonFinish_Click(object sender, System.EventArgs e)
 		{
-			// buttonFinish carries DialogResult.OK, so returning here still closes the dialog.
 			if (_wizard == null)
 				return;
 
@@ -299,15 +298,14 @@ namespace DYMO.RhinoPro.Wizard
 				MessageBoxHelper.ShowError(ex.Message);
 			}
 
-			// Pages are saved only after validation passes. A validation exception counts as a
-			// failure, and the dialog is kept open.
+			// Pages are saved and the wizard closes only after validation passes. A validation
+			// exception counts as a failure, and the dialog is kept open.
 			if (validateOk)
 			{
 				_wizard.SavePagesState();
 				_wizard.SerializePages();
+				DialogResult = DialogResult.OK;
 			}
-			else
-				DialogResult = DialogResult.None; // keeps the wizard from closing
 
 		}
 
@@ -482,7 +480,6 @@ namespace DYMO.RhinoPro.Wizard
 			this.buttonFinish.AccessibleName = null;
 			resources.ApplyResources(this.buttonFinish, "buttonFinish");
 			this.buttonFinish.BackgroundImage = null;
-			this.buttonFinish.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonFinish.Font = null;
 			this.buttonFinish.Name = "buttonFinish";
 			this.buttonFinish.UseVisualStyleBackColor = true;

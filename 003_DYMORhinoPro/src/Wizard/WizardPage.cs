@@ -395,7 +395,7 @@ namespace DYMO.RhinoPro.Wizard
 			ppLabel.HasCellSeparator = ((bool)dict["PrintSeparator"]);
 
 			bool graphicFound = ProcessGraphicPage(tTemplate, GetPageState(1));
-			graphicFound ^= ProcessDataSourcePage(tTemplate, GetPageState(2));
+			graphicFound |= ProcessDataSourcePage(tTemplate, GetPageState(2));
 			return graphicFound;
 		}
 
