@@ -59,8 +59,6 @@ namespace DYMO.Common
 	public enum LabelAlignment
 	{
 		Left,
-		Center,
-		Right,
 	}
 
 	/// <summary>

@@ -16,8 +16,8 @@ namespace DYMO.Common
 	/// </summary>
 	public static class Tools
 	{
-		public const float TwipsPerInch = 1440f;
-		public const float MillimetersPerInch = 25.4f;
+		private const float TwipsPerInch = 1440f;
+		private const float MillimetersPerInch = 25.4f;
 
 		#region Units
 

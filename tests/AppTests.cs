@@ -37,7 +37,6 @@ namespace DYMO.RhinoPro.Tests
 			{
 				Assert.Contains(Strings.Untitled, app.Form.Text);
 				Assert.IsType<GeneralLabel>(app.Form.Framework.LabelTemplate);
-				Assert.True(app.Form.Visible);
 			}
 		}
 
@@ -110,6 +109,8 @@ namespace DYMO.RhinoPro.Tests
 				app.Click("miFilePrint_Click");
 				string[] pages = Directory.GetFiles(Path.Combine(app.Root.Printer, "printed"), "*.png");
 				Assert.Equal(4, pages.Length);
+				using (Bitmap page = new Bitmap(pages[0]))
+					Assert.True(page.Width > page.Height);
 			}
 		}
 

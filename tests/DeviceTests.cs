@@ -18,22 +18,17 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		[Fact]
-		public void CommunicationLibraryMeasuresAndKnowsTheCharacterSet()
+		public void DeviceValidationReportsACharacterTheDeviceFontLacks()
 		{
 			using (new SimRoot())
 			{
-				CommunicationLibraryAdapter comm = new CommunicationLibraryAdapter();
-				DeviceFont regular = new DeviceFont(DeviceFont.FontType.Arial, DeviceFont.FontSize.M, DeviceFont.FontStyle.Regular);
-				DeviceFont bold = new DeviceFont(DeviceFont.FontType.Arial, DeviceFont.FontSize.M, DeviceFont.FontStyle.Bold);
+				RhinoFramework framework = new RhinoFramework();
+				framework.NewLabel(typeof(GeneralLabel));
+				framework.LabelManager.InsertSequence(new List<CellData> { new CellData("caf\u00e9"), new CellData("A\u4e2dB") }, 0, 0);
 
-				Assert.True(comm.GetCharWidth('W', regular, TapeWidth.mm_12, typeof(GeneralLabel), false) > comm.GetCharWidth('i', regular, TapeWidth.mm_12, typeof(GeneralLabel), false));
-				Assert.True(comm.GetCharWidth('W', bold, TapeWidth.mm_12, typeof(GeneralLabel), false) > comm.GetCharWidth('W', regular, TapeWidth.mm_12, typeof(GeneralLabel), false));
-				Assert.True(comm.GetLineHeight(DeviceFont.FontSize.XXL, TapeWidth.mm_12) > comm.GetLineHeight(DeviceFont.FontSize.XS, TapeWidth.mm_12));
-				Assert.True(comm.GetLineHeight(DeviceFont.FontSize.BIG, TapeWidth.mm_24) > comm.GetLineHeight(DeviceFont.FontSize.BIG, TapeWidth.mm_6));
-				Assert.True(comm.IsCharacterSupported('\u00e9'));
-				Assert.False(comm.IsCharacterSupportedForBigFont('\u00e9'));
-				Assert.False(comm.IsCharacterSupported('\u4e2d'));
-				Assert.True(comm.GetBarcodeWidth("12345678", BarcodeType.Code128, true) > comm.GetBarcodeWidth("12", BarcodeType.Code128, true));
+				ValidationManager vm = new ValidationManager(ValidationType.Device, framework.CommLibraryAdapter, framework.LabelManager, framework.CurrentPrinter, framework.SymbolManager);
+				ValidationError error = Assert.Single(vm.Validate(null), e => e.Message.Contains("\u4e2d"));
+				Assert.Equal(1, error.LabelIndex);
 			}
 		}
 

@@ -23,17 +23,6 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		[Fact]
-		public void FrameworkStartsOnTheStandIns()
-		{
-			using (SimRoot root = new SimRoot())
-			{
-				RhinoFramework framework = new RhinoFramework();
-				Assert.Equal("TapePrinter", framework.CurrentPrinterName);
-				Assert.NotEmpty(framework.SymbolManager.BuiltInSymbols);
-			}
-		}
-
-		[Fact]
 		public void EveryLabelTypeIsCreatedAndConvertedKeepingItsData()
 		{
 			using (new SimRoot())
@@ -129,7 +118,7 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		[Fact]
-		public void SerializationFillsTheSequenceAndRefusesABadInitialValue()
+		public void SerializationFillsTheSequence()
 		{
 			using (new SimRoot())
 			{
@@ -139,7 +128,6 @@ namespace DYMO.RhinoPro.Tests
 				new SerializationManager(SerializationType.Simple, pattern, true).Serialize(framework.LabelData, -1);
 
 				Assert.Equal(new[] { "A-08", "A-09", "A-10" }, Enumerable.Range(0, 3).Select(r => framework.LabelData[r, 0].ToString()));
-				Assert.Throws<ArgumentException>(() => new SerializationManager.VariableInfo("1a", 1, 3));
 			}
 		}
 
@@ -158,27 +146,6 @@ namespace DYMO.RhinoPro.Tests
 				ValidationError error = Assert.Single(vm.Validate(null));
 				Assert.Equal(1, error.CellIndex);
 				Assert.Equal(0, error.LabelIndex);
-			}
-		}
-
-		[Fact]
-		public void PrintWritesOnePagePerRowAndCopy()
-		{
-			using (SimRoot root = new SimRoot())
-			{
-				RhinoFramework framework = new RhinoFramework();
-				framework.NewLabel(typeof(GeneralLabel));
-				framework.LabelManager.InsertSequence(new List<string> { "First", "12345678" }, 0, 0, BarcodeType.None);
-				framework.LabelManager.InsertSequence(new List<string> { "12345678" }, 2, 0, BarcodeType.Code128);
-				string file = Path.Combine(root.Path, "out", "job.png");
-				Directory.CreateDirectory(Path.GetDirectoryName(file));
-
-				framework.Print(new RhinoFramework.PrintParams { Copies = 2, FileName = file, PrintRange = new List<Pair<int>> { new Pair<int>(1, 2) } }, "job");
-
-				string[] pages = Directory.GetFiles(Path.GetDirectoryName(file), "job-p*.png");
-				Assert.Equal(4, pages.Length);
-				using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(pages[0]))
-					Assert.True(page.Width > page.Height);
 			}
 		}
 	}

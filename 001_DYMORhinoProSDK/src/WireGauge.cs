@@ -11,14 +11,13 @@ namespace DYMO.RhinoPro.SDK
 	{
 		public readonly string Id;
 		public readonly string Type;
-		public readonly string Description;
 		public readonly float Diameter;
 
+		/// <param name="description">the list's text about the wire, which nothing shows</param>
 		public WireGauge(string id, string type, string description, float diameter)
 		{
 			Id = id;
 			Type = type;
-			Description = description;
 			Diameter = diameter;
 		}
 

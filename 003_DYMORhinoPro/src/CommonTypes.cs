@@ -4,10 +4,7 @@ namespace DYMO.RhinoPro
     /// Receives the index of the newly selected tab.
     /// </summary>
     public delegate void TabChangedEvent(int index);
-}
 
-namespace DYMO.RhinoPro
-{
     /// <summary>
     /// A label's length: worked out from its content, or fixed.
     /// </summary>

@@ -23,10 +23,6 @@ namespace DYMO.RhinoPro
 		{
 		}
 
-		public CopyVisitor(ExportMode mode)
-		{
-		}
-
 		public virtual string Text
 		{
 			get { return Quote(_text.ToString()); }
@@ -104,7 +100,7 @@ namespace DYMO.RhinoPro
 					string[] fields = new string[names.Length];
 					for (int col = 0; col < fields.Length; col++)
 					{
-						fields[col] = new CopyVisitor(CopyVisitor.ExportMode.Common).Write(LabelData[row, col].Items);
+						fields[col] = new CopyVisitor().Write(LabelData[row, col].Items);
 					}
 					writer.Write(string.Join(",", fields) + "\r\n");
 				}

@@ -44,8 +44,8 @@ namespace DYMO.RhinoPro
 			_size = new NumericUpDown { Location = new Point(364, 156), Size = new Size(84, 25), Minimum = 10, Maximum = 100, Value = 100 };
 			_size.ValueChanged += (sender, e) => _preview.Invalidate();
 			_place = new Label { Location = new Point(364, 192), Size = new Size(84, 40) };
-			Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(292, 295), Size = new Size(75, 25) };
-			Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(373, 295), Size = new Size(75, 25) };
+			Button ok = new Button { Text = Strings.sOK, DialogResult = DialogResult.OK, Location = new Point(292, 295), Size = new Size(75, 25) };
+			Button cancel = new Button { Text = Strings.sCancel, DialogResult = DialogResult.Cancel, Location = new Point(373, 295), Size = new Size(75, 25) };
 			Controls.AddRange(new Control[] { _preview, browse, remove, left, right, smaller, larger, _size, _place, ok, cancel });
 			ToolTip toolTip = new ToolTip();
 			toolTip.SetToolTip(remove, Strings.sImageRemove);

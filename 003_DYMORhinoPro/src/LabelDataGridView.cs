@@ -481,7 +481,7 @@ namespace DYMO.RhinoPro
 				if (row != -1)
 					text.Append(cell.RowIndex != row ? "\r\n" : "\t");
 				row = cell.RowIndex;
-				text.Append(new CopyVisitor(mode).Write(((CellData)cell.Value).Items));
+				text.Append(new CopyVisitor().Write(((CellData)cell.Value).Items));
 			}
 			return text.ToString();
 		}
@@ -504,16 +504,6 @@ namespace DYMO.RhinoPro
 				foreach (DataGridViewCell cell in row.Cells)
 					cell.ErrorText = "";
 			}
-		}
-
-		public void UpdateCellErrorText(int cellIndex, int labelIndex)
-		{
-			InvalidateCell(cellIndex, labelIndex);
-		}
-
-		public void UpdateRowErrorText(int labelIndex)
-		{
-			InvalidateRow(labelIndex);
 		}
 
 		#endregion

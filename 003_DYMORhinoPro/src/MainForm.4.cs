@@ -25,8 +25,6 @@ namespace DYMO.RhinoPro
     using DYMO.RhinoPro.SDK.CommLibrary;
     using System.Drawing.Imaging;
 
-    // RhinoCOM library.
-
 
     /// <summary>
     /// DYMO.RhinoPro.MainForm class.

@@ -26,7 +26,7 @@ namespace DYMO.RhinoPro
 		{
 			_framework = framework;
 			_grid = grid;
-			Text = "Print";
+			Text = Strings.sPrint;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = MinimizeBox = ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
@@ -36,24 +36,24 @@ namespace DYMO.RhinoPro
 				: framework.CurrentPrinter.Status == PrinterStatus.PrinterStatus_NotActive ? Strings.sPrinterStatusDisconnected : Strings.sPrinterStatusUnknown;
 			Label printer = new Label { Text = framework.CurrentPrinterName + " - " + status, Location = new Point(12, 12), Size = new Size(336, 20) };
 
-			GroupBox copies = new GroupBox { Text = "Copies", Location = new Point(12, 40), Size = new Size(336, 56) };
+			GroupBox copies = new GroupBox { Text = Strings.sPrintCopies, Location = new Point(12, 40), Size = new Size(336, 56) };
 			_copies = new NumericUpDown { Minimum = 1, Maximum = 999, Value = 1, Location = new Point(10, 22), Size = new Size(80, 21) };
-			_collate = new CheckBox { Text = "Collate", Location = new Point(110, 22), Size = new Size(200, 22) };
+			_collate = new CheckBox { Text = Strings.sPrintCollate, Location = new Point(110, 22), Size = new Size(200, 22) };
 			copies.Controls.AddRange(new Control[] { _copies, _collate });
 
-			GroupBox labels = new GroupBox { Text = "Labels", Location = new Point(12, 102), Size = new Size(336, 100) };
-			_all = new RadioButton { Text = "All", Checked = true, Location = new Point(10, 20), Size = new Size(300, 22) };
-			_selection = new RadioButton { Text = "Selected", Location = new Point(10, 44), Size = new Size(300, 22), Enabled = SelectedRows().Count > 0 };
-			_range = new RadioButton { Text = "From", Location = new Point(10, 68), Size = new Size(70, 22) };
+			GroupBox labels = new GroupBox { Text = Strings.sPrintLabels, Location = new Point(12, 102), Size = new Size(336, 100) };
+			_all = new RadioButton { Text = Strings.sPrintAll, Checked = true, Location = new Point(10, 20), Size = new Size(300, 22) };
+			_selection = new RadioButton { Text = Strings.sPrintSelected, Location = new Point(10, 44), Size = new Size(300, 22), Enabled = SelectedRows().Count > 0 };
+			_range = new RadioButton { Text = Strings.sPrintFrom, Location = new Point(10, 68), Size = new Size(70, 22) };
 			_from = new TextBox { Text = "1", Location = new Point(84, 68), Size = new Size(60, 21) };
 			_to = new TextBox { Text = framework.LabelData.RowsCount.ToString(), Location = new Point(160, 68), Size = new Size(60, 21) };
 			_from.TextChanged += (sender, e) => _range.Checked = true;
 			_to.TextChanged += (sender, e) => _range.Checked = true;
 			labels.Controls.AddRange(new Control[] { _all, _selection, _range, _from, _to });
 
-			Button ok = new Button { Text = "OK", Location = new Point(192, 214), Size = new Size(75, 25) };
+			Button ok = new Button { Text = Strings.sOK, Location = new Point(192, 214), Size = new Size(75, 25) };
 			ok.Click += (sender, e) => Accept();
-			Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(273, 214), Size = new Size(75, 25) };
+			Button cancel = new Button { Text = Strings.sCancel, DialogResult = DialogResult.Cancel, Location = new Point(273, 214), Size = new Size(75, 25) };
 			Controls.AddRange(new Control[] { printer, copies, labels, ok, cancel });
 			AcceptButton = ok;
 			CancelButton = cancel;

@@ -7,8 +7,6 @@ namespace DYMO.RhinoPro
         
         private static global::System.Resources.ResourceManager resourceMan;
         
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
@@ -19,11 +17,11 @@ namespace DYMO.RhinoPro
         }
 
         internal static byte[] BuiltInLibrary_xml {
-            get { return (byte[])ResourceManager.GetObject("BuiltInLibrary_xml", resourceCulture); }
+            get { return (byte[])ResourceManager.GetObject("BuiltInLibrary_xml"); }
         }
 
         internal static System.Drawing.Bitmap RhinoLogoSmall {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("RhinoLogoSmall", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("RhinoLogoSmall"); }
         }
     }
 }

@@ -281,6 +281,12 @@ namespace DYMO.RhinoPro {
             }
         }
         
+        internal static string sAddSymbolFromFont {
+            get {
+                return ResourceManager.GetString("sAddSymbolFromFont", resourceCulture);
+            }
+        }
+        
         internal static string SaveModifiedLabel {
             get {
                 return ResourceManager.GetString("SaveModifiedLabel", resourceCulture);
@@ -302,6 +308,12 @@ namespace DYMO.RhinoPro {
         internal static string sCableDiameterLimitError {
             get {
                 return ResourceManager.GetString("sCableDiameterLimitError", resourceCulture);
+            }
+        }
+        
+        internal static string sCancel {
+            get {
+                return ResourceManager.GetString("sCancel", resourceCulture);
             }
         }
         
@@ -599,6 +611,12 @@ namespace DYMO.RhinoPro {
             }
         }
         
+        internal static string sOK {
+            get {
+                return ResourceManager.GetString("sOK", resourceCulture);
+            }
+        }
+        
         internal static string sPatchPanelLabel {
             get {
                 return ResourceManager.GetString("sPatchPanelLabel", resourceCulture);
@@ -635,6 +653,30 @@ namespace DYMO.RhinoPro {
             }
         }
         
+        internal static string sPrint {
+            get {
+                return ResourceManager.GetString("sPrint", resourceCulture);
+            }
+        }
+        
+        internal static string sPrintAll {
+            get {
+                return ResourceManager.GetString("sPrintAll", resourceCulture);
+            }
+        }
+        
+        internal static string sPrintCollate {
+            get {
+                return ResourceManager.GetString("sPrintCollate", resourceCulture);
+            }
+        }
+        
+        internal static string sPrintCopies {
+            get {
+                return ResourceManager.GetString("sPrintCopies", resourceCulture);
+            }
+        }
+        
         internal static string sPrinterFont {
             get {
                 return ResourceManager.GetString("sPrinterFont", resourceCulture);
@@ -668,6 +710,24 @@ namespace DYMO.RhinoPro {
         internal static string sPrinterStatusUnknown {
             get {
                 return ResourceManager.GetString("sPrinterStatusUnknown", resourceCulture);
+            }
+        }
+        
+        internal static string sPrintFrom {
+            get {
+                return ResourceManager.GetString("sPrintFrom", resourceCulture);
+            }
+        }
+        
+        internal static string sPrintLabels {
+            get {
+                return ResourceManager.GetString("sPrintLabels", resourceCulture);
+            }
+        }
+        
+        internal static string sPrintSelected {
+            get {
+                return ResourceManager.GetString("sPrintSelected", resourceCulture);
             }
         }
         
@@ -848,6 +908,12 @@ namespace DYMO.RhinoPro {
         internal static string sWizard_DataSourceButtonTextSerialize {
             get {
                 return ResourceManager.GetString("sWizard_DataSourceButtonTextSerialize", resourceCulture);
+            }
+        }
+        
+        internal static string sWizard_DownloadLabel {
+            get {
+                return ResourceManager.GetString("sWizard_DownloadLabel", resourceCulture);
             }
         }
         

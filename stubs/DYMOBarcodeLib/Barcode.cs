@@ -1,7 +1,7 @@
 // Stand-in for the barcode library (DYMOBarcodeLib), which is not available here. It checks
-// barcode data by the rules of each symbology, and measures and draws the barcodes it can
-// encode with ZXing.Net (Code 39, Code 128, EAN-8/13, UPC-A/E, ITF, Codabar, PDF417, Data
-// Matrix). The symbology type is DYMO.Common's BarcodeType.
+// barcode data by the rules of each symbology the program offers (Code 39, Code 128, UPC-A/E,
+// PDF417, Data Matrix), and measures and draws them with ZXing.Net. The symbology type is
+// DYMO.Common's BarcodeType.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -15,9 +15,7 @@ namespace DYMOBarcodeLib
 {
 	public enum BarcodeSize
 	{
-		Small,
 		Regular,
-		Large,
 	}
 
 	public enum HRPosition
@@ -47,8 +45,6 @@ namespace DYMOBarcodeLib
 	public class DYMOBarcodeClass
 	{
 		private const string Code39Chars = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ -.$/+%";
-		private const string CodabarChars = "0123456789-$:/.+";
-		private const string CodabarStartStop = "ABCD";
 
 		public BarcodeType BarcodeType { get; set; }
 		public string BarcodeText { get; set; }
@@ -71,62 +67,16 @@ namespace DYMOBarcodeLib
 			switch (BarcodeType)
 			{
 				case BarcodeType.Code39:
-				case BarcodeType.Code39CS:
 					return Check(text, Code39Chars, 43);
-				case BarcodeType.Code39LibL:
-				case BarcodeType.Code39LibR:
-					return text.Length != 14 ? BarcodeError.LibLength : Check(text, Code39Chars, 14);
 				case BarcodeType.Code128Auto:
-				case BarcodeType.Code128EAN:
 					if (text.Any(c => c > 127))
 						return BarcodeError.HasHighChars;
-					return text.Length > 80 ? BarcodeError.TooLong : BarcodeError.None;
-				case BarcodeType.Code128A:
-					if (text.Any(c => c > 127))
-						return BarcodeError.HasHighChars;
-					if (text.Any(c => c >= 96))
-						return BarcodeError.HasLowerCase;
-					return text.Length > 80 ? BarcodeError.TooLong : BarcodeError.None;
-				case BarcodeType.Code128B:
-					if (text.Any(c => c > 127))
-						return BarcodeError.HasHighChars;
-					if (text.Any(c => c < 32 || c == 127))
-						return BarcodeError.HasControl;
-					return text.Length > 80 ? BarcodeError.TooLong : BarcodeError.None;
-				case BarcodeType.Code128C:
-				case BarcodeType.Code2of5:
-				case BarcodeType.ITF14:
-					if (!text.All(char.IsDigit))
-						return BarcodeError.NumericOnly;
-					if (text.Length % 2 != 0)
-						return BarcodeError.OddCount;
 					return text.Length > 80 ? BarcodeError.TooLong : BarcodeError.None;
 				case BarcodeType.UPCA:
 					BarcodeError error = Digits(text, 11, 12);
 					return error == BarcodeError.None && text.Length == 12 && !CheckDigitFits(text) ? BarcodeError.InvalidChar : error;
 				case BarcodeType.UPCE:
 					return Digits(text, 6, 8);
-				case BarcodeType.EAN8:
-					return Digits(text, 7, 8);
-				case BarcodeType.EAN13:
-					return Digits(text, 12, 13);
-				case BarcodeType.Codabar:
-				case BarcodeType.CodabarLibL:
-				case BarcodeType.CodabarLibR:
-					string upper = text.ToUpperInvariant();
-					if (upper.Length < 2 || CodabarStartStop.IndexOf(upper[0]) < 0 || CodabarStartStop.IndexOf(upper[upper.Length - 1]) < 0)
-						return BarcodeError.InvalidStartStop;
-					if (BarcodeType != BarcodeType.Codabar && upper.Length != 16)
-						return BarcodeError.LibLength;
-					return Check(upper.Substring(1, upper.Length - 2), CodabarChars, 60);
-				case BarcodeType.POSTNET:
-					if (!text.All(char.IsDigit))
-						return BarcodeError.NumericOnly;
-					return text.Length == 5 || text.Length == 9 || text.Length == 11 ? BarcodeError.None : BarcodeError.PostnetLength;
-				case BarcodeType.PLANET:
-					if (!text.All(char.IsDigit))
-						return BarcodeError.NumericOnly;
-					return text.Length == 11 || text.Length == 13 ? BarcodeError.None : BarcodeError.PlanetLength;
 				case BarcodeType.PDF417:
 					return text.Length > 1800 ? BarcodeError.TooLong : BarcodeError.None;
 				case BarcodeType.Datamatrix:
@@ -167,28 +117,10 @@ namespace DYMOBarcodeLib
 		{
 			switch (type)
 			{
-				case BarcodeType.Code39:
-				case BarcodeType.Code39CS:
-				case BarcodeType.Code39LibL:
-				case BarcodeType.Code39LibR:
-					return BarcodeFormat.CODE_39;
-				case BarcodeType.Code128Auto:
-				case BarcodeType.Code128A:
-				case BarcodeType.Code128B:
-				case BarcodeType.Code128C:
-				case BarcodeType.Code128EAN:
-					return BarcodeFormat.CODE_128;
+				case BarcodeType.Code39: return BarcodeFormat.CODE_39;
+				case BarcodeType.Code128Auto: return BarcodeFormat.CODE_128;
 				case BarcodeType.UPCA: return BarcodeFormat.UPC_A;
 				case BarcodeType.UPCE: return BarcodeFormat.UPC_E;
-				case BarcodeType.EAN8: return BarcodeFormat.EAN_8;
-				case BarcodeType.EAN13: return BarcodeFormat.EAN_13;
-				case BarcodeType.Code2of5:
-				case BarcodeType.ITF14:
-					return BarcodeFormat.ITF;
-				case BarcodeType.Codabar:
-				case BarcodeType.CodabarLibL:
-				case BarcodeType.CodabarLibR:
-					return BarcodeFormat.CODABAR;
 				case BarcodeType.PDF417: return BarcodeFormat.PDF_417;
 				case BarcodeType.Datamatrix: return BarcodeFormat.DATA_MATRIX;
 				default:
@@ -207,12 +139,11 @@ namespace DYMOBarcodeLib
 		}
 
 		/// <summary>
-		/// A module in pixels: 7.5, 10 or 15 thousandths of an inch by size.
+		/// A module in pixels: 10 thousandths of an inch.
 		/// </summary>
-		private int ModulePixels(int dpi)
+		private static int ModulePixels(int dpi)
 		{
-			double mils = BarcodeSize == BarcodeSize.Small ? 7.5 : BarcodeSize == BarcodeSize.Large ? 15 : 10;
-			return Math.Max(1, (int)Math.Round(dpi * mils / 1000));
+			return Math.Max(1, (int)Math.Round(dpi * 10 / 1000.0));
 		}
 
 		private Font CreateFont(int dpi)

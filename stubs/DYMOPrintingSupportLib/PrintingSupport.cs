@@ -77,7 +77,6 @@ namespace DYMOPrintingSupportLib
 
 	public interface IResolutions
 	{
-		uint Count { get; }
 		IResolution get_Resolution(uint index);
 		IResolution this[uint index] { get; }
 	}
@@ -149,6 +148,21 @@ namespace DYMOPrintingSupportLib
 					root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LabelSim");
 				return root;
 			}
+		}
+
+		/// <summary>
+		/// The key=value lines of a settings file over the defaults (no file keeps them).
+		/// </summary>
+		internal static Dictionary<string, string> ReadSettings(string path, Dictionary<string, string> settings)
+		{
+			if (File.Exists(path))
+				foreach (string line in File.ReadAllLines(path))
+				{
+					int eq = line.IndexOf('=');
+					if (eq > 0)
+						settings[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+				}
+			return settings;
 		}
 
 		/// <param name="flags">Which printers to list; every simulated printer is a tape printer.</param>
@@ -233,15 +247,7 @@ namespace DYMOPrintingSupportLib
 					{ "Status", "Ready" }, { "Connection", "Local" }, { "Resolution", "180" },
 					{ "Tapes", "6,9,12,19,24" }, { "AutoCut", "true" },
 				};
-				string ini = Path.Combine(_folder, "printer.ini");
-				if (File.Exists(ini))
-					foreach (string line in File.ReadAllLines(ini))
-					{
-						int eq = line.IndexOf('=');
-						if (eq > 0)
-							settings[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-					}
-				return settings;
+				return DymoPrintingSupportClass.ReadSettings(Path.Combine(_folder, "printer.ini"), settings);
 			}
 		}
 
@@ -327,11 +333,6 @@ namespace DYMOPrintingSupportLib
 		#endregion
 
 		#region IResolutions, IResolution
-
-		uint IResolutions.Count
-		{
-			get { return 1; }
-		}
 
 		public IResolution get_Resolution(uint index)
 		{

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Xml;
 using DYMOPrintingSupportLib;
 
@@ -127,16 +126,7 @@ namespace RhinoComLibrary
 		{
 			get
 			{
-				Dictionary<string, string> capacity = new Dictionary<string, string> { { "Bytes", "524288" }, { "Files", "200" } };
-				string ini = Path.Combine(_folder, "capacity.ini");
-				if (File.Exists(ini))
-					foreach (string line in File.ReadAllLines(ini))
-					{
-						int eq = line.IndexOf('=');
-						if (eq > 0)
-							capacity[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-					}
-				return capacity;
+				return DymoPrintingSupportClass.ReadSettings(Path.Combine(_folder, "capacity.ini"), new Dictionary<string, string> { { "Bytes", "524288" }, { "Files", "200" } });
 			}
 		}
 
@@ -230,7 +220,7 @@ namespace RhinoComLibrary
 
 		public virtual CDeviceInfo GetDeviceInfo()
 		{
-			return new CDeviceInfoClass(Path.GetFileName(Path.GetDirectoryName(_folder)));
+			return new CDeviceInfoClass();
 		}
 
 		public virtual CInstance GetEditInstance()
@@ -264,7 +254,7 @@ namespace RhinoComLibrary
 
 		public virtual CValidation GetValidation()
 		{
-			return new CValidationClass();
+			throw new NotSupportedException();
 		}
 
 		public virtual uint GetFreeDiskSpace()
@@ -280,16 +270,9 @@ namespace RhinoComLibrary
 
 	public class CDeviceInfoClass : IDeviceInfo, CDeviceInfo
 	{
-		private readonly string _name;
-
-		internal CDeviceInfoClass(string name)
-		{
-			_name = name;
-		}
-
 		public virtual void GetXml(string FileName)
 		{
-			File.WriteAllText(FileName, "<DEVICE_INFO><NAME>" + System.Security.SecurityElement.Escape(_name) + "</NAME></DEVICE_INFO>", Encoding.Unicode);
+			throw new NotSupportedException();
 		}
 	}
 
@@ -344,14 +327,6 @@ namespace RhinoComLibrary
 			DeviceFile file = At(from);
 			Files[(int)from] = At(to);
 			Files[(int)to] = file;
-		}
-
-		internal void Move(uint from, uint to)
-		{
-			DeviceFile file = At(from);
-			At(to);
-			Files.RemoveAt((int)from);
-			Files.Insert((int)to, file);
 		}
 	}
 
@@ -427,7 +402,7 @@ namespace RhinoComLibrary
 
 		public virtual void MoveInstance(uint FromIndex, uint ToIndex)
 		{
-			Move(FromIndex, ToIndex);
+			throw new NotSupportedException();
 		}
 	}
 
@@ -468,12 +443,12 @@ namespace RhinoComLibrary
 
 		public virtual void SwapTemplates(uint FromIndex, uint ToIndex)
 		{
-			Swap(FromIndex, ToIndex);
+			throw new NotSupportedException();
 		}
 
 		public virtual void MoveTemplate(uint FromIndex, uint ToIndex)
 		{
-			Move(FromIndex, ToIndex);
+			throw new NotSupportedException();
 		}
 	}
 
@@ -493,7 +468,7 @@ namespace RhinoComLibrary
 
 		public virtual string GetSymbolsName(uint Index)
 		{
-			return At(Index).Element("NAME");
+			throw new NotSupportedException();
 		}
 
 		public virtual CSymbols GetSymbols(uint Index)
@@ -529,7 +504,7 @@ namespace RhinoComLibrary
 
 		public virtual string GetLibraryName(uint Index)
 		{
-			return "Library " + Index;
+			throw new NotSupportedException();
 		}
 
 		public virtual CLibrary GetLibrary(uint Index)
@@ -549,7 +524,7 @@ namespace RhinoComLibrary
 
 		public virtual void MoveLibrary(uint FromIndex, uint ToIndex)
 		{
-			Move(FromIndex, ToIndex);
+			throw new NotSupportedException();
 		}
 	}
 }

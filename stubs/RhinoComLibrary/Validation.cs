@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using ZXing;
 
 namespace RhinoComLibrary
@@ -36,7 +35,7 @@ namespace RhinoComLibrary
 			if (FontSize == eFont_Size.ComSizeBIG)
 				return BigLineHeight(TapeSize);
 			if (FontSize == eFont_Size.ComSizeAUTO)
-				throw new COMException("Incorrect fontsize for selected tapesize.", unchecked((int)0x80004005));
+				throw DeviceErrors.Error("Incorrect fontsize for selected tapesize.");
 			return LineHeights[(int)FontSize - (int)eFont_Size.ComSizeXXS];
 		}
 
@@ -78,7 +77,7 @@ namespace RhinoComLibrary
 		public virtual uint GetBarcodeWidth(string Barcode, eBarcode_Type Type, bool HumanReadable)
 		{
 			if (string.IsNullOrEmpty(Barcode))
-				throw new COMException("Error Barcode contains 0 characters.", unchecked((int)0x80004005));
+				throw DeviceErrors.Error("Error Barcode contains 0 characters.");
 			BarcodeFormat format;
 			switch (Type)
 			{
@@ -101,7 +100,7 @@ namespace RhinoComLibrary
 			}
 			catch (ArgumentException)
 			{
-				throw new COMException("The barcode contains invalid characters.", unchecked((int)0x80004005));
+				throw DeviceErrors.Error("The barcode contains invalid characters.");
 			}
 		}
 	}

@@ -242,34 +242,31 @@ namespace VisualHint.SmartPropertyGrid
 	}
 
 	/// <summary>
-	/// Paints the parts of the rows.
+	/// Paints the parts of the rows; the inner grid paints its own, so none is called.
 	/// </summary>
 	public class DotnetDrawManager
 	{
 		public virtual void DrawPropertyLabelBackground(Graphics graphics, Rectangle rect, PropertyVisibleDeepEnumerator enumSelf)
 		{
-			graphics.FillRectangle(SystemBrushes.Window, rect);
 		}
 
 		public virtual void DrawPropertyValueBackground(Graphics graphics, Rectangle rect, PropertyEnumerator enumSelf)
 		{
-			graphics.FillRectangle(SystemBrushes.Window, rect);
 		}
 
 		public virtual void DrawCategoryLabelText(Graphics graphics, Rectangle rect, Color textColor, PropertyEnumerator enumSelf)
 		{
-			TextRenderer.DrawText(graphics, enumSelf.Property.DisplayName, enumSelf.Property.Font, rect, textColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
 		}
 	}
 
 	/// <summary>
-	/// Orders the properties of a category: by name.
+	/// Orders the properties of a category; the inner grid orders its own, so none is compared.
 	/// </summary>
 	public class PropertyComparerDefaultSort : IComparer<Property>
 	{
 		public int Compare(Property x, Property y)
 		{
-			return string.Compare(x.DisplayName, y.DisplayName, StringComparison.CurrentCulture);
+			throw new NotSupportedException();
 		}
 	}
 

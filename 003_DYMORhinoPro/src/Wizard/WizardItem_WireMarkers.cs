@@ -39,23 +39,57 @@ namespace DYMO.RhinoPro.Wizard
 	}
 
 	/// <summary>
+	/// The body of the wire marker and vertical label pages: the tape, the label's length and
+	/// whether it goes to the printer's device.
+	/// </summary>
+	public abstract class WizardTapeLengthPage : UserControl
+	{
+		protected readonly WizardControlTapeWidth _tapeWidth;
+		protected readonly WizardControlHWrap _length;
+		protected readonly CheckBox _download;
+		protected TDictionary _values = new TDictionary();
+
+		protected WizardTapeLengthPage(Point tapeLocation, Point lengthLocation)
+		{
+			GroupBox tape = new GroupBox { Text = PropertyStrings.LabelTemplateAdapter_TapeWidth_DisplayName, Location = tapeLocation, Size = new Size(200, 56) };
+			_tapeWidth = new WizardControlTapeWidth { Location = new Point(10, 22), Size = new Size(180, 21) };
+			tape.Controls.Add(_tapeWidth);
+			_length = new WizardControlHWrap { Location = lengthLocation };
+			_download = new CheckBox { Text = Strings.sWizard_DownloadLabel, Location = new Point(8, 146), Size = new Size(300, 22) };
+			Controls.AddRange(new Control[] { tape, _length, _download });
+			Size = new Size(430, 180);
+		}
+
+		public int HelpTopicID
+		{
+			get { return 1011; }
+		}
+
+		public void SetPageProperties(TDictionary values)
+		{
+			_values = values;
+		}
+
+		public virtual void SerializeProperties()
+		{
+			Preferences.Instance.LastUsedTapeWidth = _tapeWidth.SelectedTapeWidth;
+		}
+	}
+
+	/// <summary>
 	/// The wire marker page: the kind of marker, its tape, its length (flag, horizontal wrap,
 	/// self-laminating) or the wire it goes round (vertical wrap), and whether it goes to the
 	/// printer's device.
 	/// </summary>
-	public class WizardItem_WireMarkers : UserControl, IWizardPage
+	public class WizardItem_WireMarkers : WizardTapeLengthPage, IWizardPage
 	{
 		private static readonly WireMarkerTypes[] Kinds = { WireMarkerTypes.eFlag, WireMarkerTypes.eWrapVertical, WireMarkerTypes.eWrapHorizontal, WireMarkerTypes.eSelfLam };
 		private readonly RadioButton[] _kinds;
-		private readonly WizardControlTapeWidth _tapeWidth;
-		private readonly WizardControlHWrap _length;
 		private readonly WizardControlVWrap _wire;
-		private readonly CheckBox _download;
-		private TDictionary _values = new TDictionary();
 
 		public event EventHandler WireChanged;
 
-		public WizardItem_WireMarkers()
+		public WizardItem_WireMarkers() : base(new Point(216, 8), new Point(216, 72))
 		{
 			string[] names = { Strings.NewLabel_FlagName, Strings.NewLabel_WrapVerticalName, Strings.NewLabel_WrapHorizontalName, Strings.NewLabel_SelfLamName };
 			GroupBox kinds = new GroupBox { Text = Strings.sWizard_labelCat1, Location = new Point(8, 8), Size = new Size(200, 130) };
@@ -70,14 +104,8 @@ namespace DYMO.RhinoPro.Wizard
 				};
 				kinds.Controls.Add(_kinds[i]);
 			}
-			GroupBox tape = new GroupBox { Text = PropertyStrings.LabelTemplateAdapter_TapeWidth_DisplayName, Location = new Point(216, 8), Size = new Size(200, 56) };
-			_tapeWidth = new WizardControlTapeWidth { Location = new Point(10, 22), Size = new Size(180, 21) };
-			tape.Controls.Add(_tapeWidth);
-			_length = new WizardControlHWrap { Location = new Point(216, 72) };
 			_wire = new WizardControlVWrap { Location = new Point(216, 72) };
-			_download = new CheckBox { Text = "Download to the printer", Location = new Point(8, 146), Size = new Size(300, 22) };
-			Controls.AddRange(new Control[] { kinds, tape, _length, _wire, _download });
-			Size = new Size(430, 180);
+			Controls.AddRange(new Control[] { kinds, _wire });
 
 			int last = 0;
 			for (int i = 0; i < Kinds.Length; i++)
@@ -110,11 +138,6 @@ namespace DYMO.RhinoPro.Wizard
 
 		#region IWizardPage Members
 
-		public int HelpTopicID
-		{
-			get { return 1011; }
-		}
-
 		public TDictionary GetPageProperties()
 		{
 			Type labelType = WireMarkerType.LabelType;
@@ -137,19 +160,14 @@ namespace DYMO.RhinoPro.Wizard
 			return _values;
 		}
 
-		public void SetPageProperties(TDictionary values)
-		{
-			_values = values;
-		}
-
 		public bool ValidateProperties()
 		{
 			return _wire.Visible ? _wire.IsValidCableDiameter() : _length.ValidateChildren();
 		}
 
-		public void SerializeProperties()
+		public override void SerializeProperties()
 		{
-			Preferences.Instance.LastUsedTapeWidth = _tapeWidth.SelectedTapeWidth;
+			base.SerializeProperties();
 			Preferences.Instance.LastUsedWizardWireMarker = WireMarkerType.LabelType;
 		}
 
@@ -159,28 +177,11 @@ namespace DYMO.RhinoPro.Wizard
 	/// <summary>
 	/// The vertical label page: tape, length and whether it goes to the printer's device.
 	/// </summary>
-	public class WizardItem_Vertical : UserControl, IWizardPage
+	public class WizardItem_Vertical : WizardTapeLengthPage, IWizardPage
 	{
-		private readonly WizardControlTapeWidth _tapeWidth;
-		private readonly WizardControlHWrap _length;
-		private readonly CheckBox _download;
-		private TDictionary _values = new TDictionary();
-
-		public WizardItem_Vertical()
+		public WizardItem_Vertical() : base(new Point(8, 8), new Point(216, 8))
 		{
-			GroupBox tape = new GroupBox { Text = PropertyStrings.LabelTemplateAdapter_TapeWidth_DisplayName, Location = new Point(8, 8), Size = new Size(200, 56) };
-			_tapeWidth = new WizardControlTapeWidth { Location = new Point(10, 22), Size = new Size(180, 21) };
 			_tapeWidth.UpdateTapeWidthList(typeof(VerticalLabel));
-			tape.Controls.Add(_tapeWidth);
-			_length = new WizardControlHWrap { Location = new Point(216, 8) };
-			_download = new CheckBox { Text = "Download to the printer", Location = new Point(8, 146), Size = new Size(300, 22) };
-			Controls.AddRange(new Control[] { tape, _length, _download });
-			Size = new Size(430, 180);
-		}
-
-		public int HelpTopicID
-		{
-			get { return 1011; }
 		}
 
 		public TDictionary GetPageProperties()
@@ -193,19 +194,9 @@ namespace DYMO.RhinoPro.Wizard
 			return _values;
 		}
 
-		public void SetPageProperties(TDictionary values)
-		{
-			_values = values;
-		}
-
 		public bool ValidateProperties()
 		{
 			return _length.ValidateChildren();
-		}
-
-		public void SerializeProperties()
-		{
-			Preferences.Instance.LastUsedTapeWidth = _tapeWidth.SelectedTapeWidth;
 		}
 	}
 }
