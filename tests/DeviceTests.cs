@@ -39,7 +39,8 @@ namespace DYMO.RhinoPro.Tests
 			{
 				RhinoFramework framework = new RhinoFramework();
 				framework.NewLabel(typeof(TerminalBlockLabel));
-				framework.LabelManager.InsertSequence(new List<string> { "L1", "L2" }, 0, 0, BarcodeType.None);
+				// The second cell has the five lines a cell may have on the printer.
+				framework.LabelManager.InsertSequence(new List<string> { "L1", "L2\n2\n3\n4\n5" }, 0, 0, BarcodeType.None);
 				string file = Path.Combine(root.Path, "Panel A.rhino");
 				framework.SaveLabelFile(file);
 				Symbol symbol = new Symbol(SymbolManager.FirstUserDefinedIndex, "DejaVu Sans", '\u263a');
@@ -69,7 +70,7 @@ namespace DYMO.RhinoPro.Tests
 
 				framework.LoadLabelFile(Path.Combine(back, "Panel A.rhino"));
 				Assert.IsType<TerminalBlockLabel>(framework.LabelTemplate);
-				Assert.Equal("L2", framework.LabelData[0, 1].ToString());
+				Assert.Equal("L2\n2\n3\n4\n5", framework.LabelData[0, 1].ToString());
 				Assert.True(symbols.UserSymbols.ContainsKey(SymbolManager.FirstUserDefinedIndex));
 				Assert.Equal(new[] { "Pump 3" }, library.UserGroup);
 			}

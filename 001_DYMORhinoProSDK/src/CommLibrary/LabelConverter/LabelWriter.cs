@@ -841,8 +841,8 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
         }
 
         /// <summary>
-        /// Writes one cell's items in order and caps output at MaxLineCount lines. Once the fifth
-        /// line begins, every later item, including further NEWLINEs, is dropped.
+        /// Writes one cell's items in order and caps output at MaxLineCount lines. Items on any
+        /// later line, and the NEWLINEs that would start them, are dropped.
         /// </summary>
         private class WriteDataCellVisitor : ICellDataItemVisitor
         {
@@ -860,7 +860,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
 
             public void VisitText(CellDataText item)
             {
-                if (_lineCount >= MaxLineCount)
+                if (_lineCount > MaxLineCount)
                     return;
 
                 XmlElement textElem = CreateLabelElement(_doc, "TEXT");
@@ -870,7 +870,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
 
             public void VisitBarcode(CellDataBarcode item)
             {
-                if (_lineCount >= MaxLineCount)
+                if (_lineCount > MaxLineCount)
                     return;
 
                 // Barcode types the device does not support are skipped silently and do not throw.
@@ -891,7 +891,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
 
             public void VisitSymbol(CellDataSymbol item)
             {
-                if (_lineCount >= MaxLineCount)
+                if (_lineCount > MaxLineCount)
                     return;
 
                 // Built-in symbols are written as a TEXT character whose code is the table index.
@@ -916,7 +916,10 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
             public void VisitLineSeparator(CellDataLineSeparator item)
             {
                 if (_lineCount >= MaxLineCount)
+                {
+                    _lineCount++;
                     return;
+                }
 
                 XmlElement newlineElem = CreateLabelElement(_doc, "NEWLINE");
                 _cellElem.AppendChild(newlineElem);
