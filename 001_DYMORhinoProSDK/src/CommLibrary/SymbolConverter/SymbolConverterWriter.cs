@@ -67,9 +67,9 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.SymbolConverter
             foreach ( DeviceFont.FontSizeAll fontSize in Enum.GetValues( typeof( DeviceFont.FontSizeAll ) ) )
             {
                 FontSizeToTagsMap.MapInfo mapInfo = map[ fontSize ];
-                if ( mapInfo.HorizTagName != "" )
+                if ( mapInfo.HorizTagName != "" && s.FontImages.ContainsKey( fontSize ) )
                 {
-                    // This throws if FontImages has no entry for a size that has a tag.
+                    // A size with no entry in FontImages writes no element.
                     WriteSymbolImage( s.FontImages[ fontSize ].HorzImage, symbol, mapInfo.HorizTagName, doc );
                 }
             }
@@ -77,7 +77,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.SymbolConverter
             foreach ( DeviceFont.FontSizeAll fontSize in Enum.GetValues( typeof( DeviceFont.FontSizeAll ) ) )
             {
                 FontSizeToTagsMap.MapInfo mapInfo = map[ fontSize ];
-                if ( mapInfo.VertTagName != "" )
+                if ( mapInfo.VertTagName != "" && s.FontImages.ContainsKey( fontSize ) )
                 {
                     WriteSymbolImage( s.FontImages[ fontSize ].VertImage, symbol, mapInfo.VertTagName, doc );
                 }
