@@ -524,7 +524,7 @@ namespace DYMO.RhinoPro.SDK {
 
 				// The bitmap uses the layout Graphics resolution. When printing it is drawn
 				// unscaled, which assumes the layout DPI matches the output DPI.
-				Bitmap bitmap = new Bitmap((Int32)w.ToPixels(p.LayoutG.DpiX), (Int32)h.ToPixels(p.LayoutG.DpiY), p.LayoutG);
+				using (Bitmap bitmap = new Bitmap((Int32)w.ToPixels(p.LayoutG.DpiX), (Int32)h.ToPixels(p.LayoutG.DpiY), p.LayoutG)) {
 				using (Graphics g = Graphics.FromImage(bitmap)) {
                     IntPtr hdc = g.GetHdc();
                     try
@@ -551,6 +551,7 @@ namespace DYMO.RhinoPro.SDK {
                     var bvr = new RectangleF(x, y, w, h).ToPixels(p.G.DpiX, p.G.DpiY);
                     p.G.DrawImage(bitmap, bvr);
                 }
+				}
             }
 
 			public void VisitSymbol(CellDataSymbol item) {
