@@ -429,9 +429,6 @@ namespace DYMO.RhinoPro.SDK
                     lineInfo.X = lineX;
                     lineInfo.Y = paddingRect.Y + (paddingRect.Height - lineInfo.Height) / 2;
 
-                    if ( !_renderParams.IsVertical && _renderParams.HasBox )
-                        lineInfo.Y = lineInfo.Y + 200;
-
                     
                     float itemY = lineInfo.Y;
                     foreach (DataItemLayoutInfo itemInfo in lineInfo.ItemsInfo)
