@@ -61,13 +61,13 @@ namespace DYMO.RhinoPro.SDK
 
         /// <summary>
         /// Returns the smallest factor in a column across rows that reach it, or DefaultFactorValue
-        /// when no row has a value below zero there.
+        /// when no row reaches it.
         /// </summary>
         public int GetMinFactor(int colIndex)
         {
-            // Starting at zero means a factor above zero never lowers the result; factors are
-            // checked to be at least zero, so such rows normally yield the default.
-            int minFactor = MinFactorValue;
+            // Starting at the largest int means any stored factor lowers the result; if none
+            // does, no row reaches the column and the default is returned.
+            int minFactor = int.MaxValue;
 
             foreach (int[] factors in _factorsList)
             {
@@ -77,7 +77,7 @@ namespace DYMO.RhinoPro.SDK
                 }
             }
 
-            if (minFactor == MinFactorValue)
+            if (minFactor == int.MaxValue)
             {
                 return DefaultFactorValue;
             }
