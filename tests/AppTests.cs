@@ -162,15 +162,22 @@ namespace DYMO.RhinoPro.Tests
 		{
 			using (App app = new App())
 			{
+				bool refused = false;
 				App.OnDialog<BarcodeSettingsForm>(dialog =>
 				{
-					dialog.BarcodeType = BarcodeType.Code39;
+					// A type the printer doesn't offer leaves no type chosen: OK asks for one.
+					dialog.BarcodeType = BarcodeType.Codabar;
 					dialog.BarcodeData = "ABC123";
+					App.OnDialog<Form>(box => box.Close(), box => !(box is BarcodeSettingsForm) && box.Modal);
+					App.Call(dialog, "bnOK_Click", dialog, EventArgs.Empty);
+					refused = dialog.DialogResult == DialogResult.None;
+					dialog.BarcodeType = BarcodeType.Code39;
 					App.Call(dialog, "bnOK_Click", dialog, EventArgs.Empty);
 				});
 				app.Grid.SelectCell(0, 0);
 				app.Click("miInsertBarcode_Click");
 				app.Grid.EndEdit();
+				Assert.True(refused);
 				CellDataBarcode barcode = Assert.IsType<CellDataBarcode>(app.Form.Framework.LabelData[0, 0].Items.First());
 				Assert.Equal(BarcodeType.Code39, barcode.Type);
 			}

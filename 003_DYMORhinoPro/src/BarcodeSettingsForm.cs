@@ -109,6 +109,11 @@ public class BarcodeSettingsForm : System.Windows.Forms.Form
 
     private bool ValidateBarcodeData()
 	{
+		if (cmbSymbology.SelectedIndex < 0)
+		{
+			DYMO.Controls.MessageBoxHelper.ShowError(Strings.sSelectBarcodeType);
+			return false;
+		}
 		try
 		{
 			RhinoBarcodeHelper.ValidateBarcode(this.txtData.Text, RhinoCommon.SupportedBarcodeTypes[cmbSymbology.SelectedIndex], true);

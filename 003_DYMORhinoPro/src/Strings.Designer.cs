@@ -749,6 +749,12 @@ namespace DYMO.RhinoPro {
             }
         }
         
+        internal static string sSelectBarcodeType {
+            get {
+                return ResourceManager.GetString("sSelectBarcodeType", resourceCulture);
+            }
+        }
+        
         internal static string sSelfLaminatingLabel {
             get {
                 return ResourceManager.GetString("sSelfLaminatingLabel", resourceCulture);
