@@ -183,7 +183,7 @@ namespace DYMO.RhinoPro
 
             if (!(obj is CellFactors)) return false;
 
-            return this.Factors.Equals((obj as CellFactors).Factors);
+            return System.Linq.Enumerable.SequenceEqual(this.Factors, (obj as CellFactors).Factors);
         }
 
         public override int GetHashCode()
