@@ -382,7 +382,7 @@ namespace DYMO.RhinoPro.Tests
 				Directory.CreateDirectory(folder);
 				app.Paste("L1");
 				app.Form.Framework.LabelManager.SaveToFile(Path.Combine(folder, "panel.rhino"));
-				Preferences.Instance.LastUsedHomeFolder = folder;
+				Preferences.Instance.LastUsedDeviceManagerPCLabelsFolder = folder;
 
 				int sent = -1;
 				App.OnDialog<DeviceManagerForm>(dialog =>

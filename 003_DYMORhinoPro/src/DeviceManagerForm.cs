@@ -18,7 +18,10 @@ namespace DYMO.RhinoPro
 	{
 		private void DeviceManagerForm_Load(object sender, EventArgs e)
 		{
-			this._currentLabelFolder = Preferences.Instance.LastUsedHomeFolder;
+			if (string.IsNullOrEmpty(this._currentLabelFolder))
+			{
+				this._currentLabelFolder = Preferences.Instance.LastUsedHomeFolder;
+			}
 			// An empty stored folder falls back to the user's Documents folder.
 			if (this._currentLabelFolder == string.Empty)
 			{
