@@ -607,7 +607,16 @@ namespace DYMO.RhinoPro
         #region Private methods: Thumbnails
         protected void LoadImage()
 		{
-			_image = new Bitmap(_imagefilename);
+			try
+			{
+				_image = new Bitmap(_imagefilename);
+			}
+			catch (Exception)
+			{
+				// An unreadable file leaves no image, so the thumbnail stays hidden.
+				_image = null;
+				return;
+			}
 			
 			// LoadImage runs on the worker thread started by BeginLoad, so the control's size,
 			// image and location are set through Invoke on the UI thread.
