@@ -355,8 +355,17 @@ namespace DYMO.RhinoPro {
 					}
 				} else if (dataObject.ContainsText()) {
 					string text = dataObject.GetText();
-					actionCount = 1;
-					InsertText(text);
+					string[] lines = text.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
+					for (int i = 0; i < lines.Length; i++) {
+						if (i > 0) {
+							InsertNewLine();
+							actionCount++;
+						}
+						if (lines[i].Length > 0) {
+							InsertText(lines[i]);
+							actionCount++;
+						}
+					}
 				}
 
 				// Each pasted item recorded its own snapshots; grouping them makes one paste undo
@@ -1226,7 +1235,7 @@ namespace DYMO.RhinoPro {
 					undoPosition--;
 
 					// find first group action (the base action)
-					UndoState undoState = (UndoState)undoActions[undoPosition];
+					UndoState undoState = (UndoState)undoActions[undoPosition + 1];
 					// For a grouped action the state to restore is the one just before the group's
 					// first member, so the whole group is undone in one step. With a group
 					// occupying entries 3 to 5 and the position at 5, the position drops to 4, the
@@ -1234,7 +1243,7 @@ namespace DYMO.RhinoPro {
 					UndoState firstGroupState = undoState.FirstGroupState;
 					int groupStart = undoPosition;
 					if (firstGroupState != null) {
-						groupStart = undoActions.IndexOf(firstGroupState) - 1;
+						groupStart = Math.Max(0, undoActions.IndexOf(firstGroupState) - 1);
 					}
 
 					undoState = (UndoState)undoActions[groupStart];
