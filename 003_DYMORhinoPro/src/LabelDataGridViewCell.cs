@@ -433,6 +433,8 @@ namespace DYMO.RhinoPro
 						(cellPaintingBounds.Size.Height - lines * lineheight) / 2 : 0));
 
 				graphics.DrawImage(bitmap, loc);
+				g.Dispose();
+				bitmap.Dispose();
 			}
 
 			if (!string.IsNullOrEmpty(errorText))
