@@ -294,7 +294,9 @@ namespace DYMO.RhinoPro
                     contentRect.Width = labelLength.ToPixels(g.DpiY);
                     contentRect.Height = renderParams.TapeMetrics.PrintableWidth.ToPixels(g.DpiX);
                 }
-                _testHitLabel = contentRect;
+                _testHitLabel = new RectangleF(contentRect.X * scaleRatio + this.AutoScrollPosition.X,
+                    contentRect.Y * scaleRatio + this.AutoScrollPosition.Y,
+                    contentRect.Width * scaleRatio, contentRect.Height * scaleRatio);
 
                 // The backgroundRect and labelRect are correct here for the scroll transform and it is already translated by AutoScrollPosition
 
