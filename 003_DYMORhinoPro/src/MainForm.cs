@@ -430,11 +430,12 @@ namespace DYMO.RhinoPro
 
             UpdateDataSource();
             // The saved cell is clamped to the new grid size. For example, a saved cell (5, 10) in
-            // a grid of 3 columns and 4 rows becomes (2, 3). If a count is zero, Count - 1 is -1
-            // and Math.Max turns it into index 0.
-            dataGrid.CurrentCell = dataGrid[
-                Math.Max(0, Math.Min(dataGrid.ColumnCount - 1, _savedCurrentCellAddress.X)),
-                Math.Max(0, Math.Min(dataGrid.RowCount - 1, _savedCurrentCellAddress.Y))];
+            // a grid of 3 columns and 4 rows becomes (2, 3). If a count is zero, there is no cell
+            // and the current cell is not set.
+            if (dataGrid.ColumnCount > 0 && dataGrid.RowCount > 0)
+                dataGrid.CurrentCell = dataGrid[
+                    Math.Max(0, Math.Min(dataGrid.ColumnCount - 1, _savedCurrentCellAddress.X)),
+                    Math.Max(0, Math.Min(dataGrid.RowCount - 1, _savedCurrentCellAddress.Y))];
             UpdateLabelSelectedCells();
         }
 
