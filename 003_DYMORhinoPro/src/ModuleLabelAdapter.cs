@@ -93,11 +93,11 @@ namespace DYMO.RhinoPro
                     throw new Exception(message) { Source = Strings.Rhino };
                 }
                 {
-                    // The old count is taken from CellCount before the row length is updated, so
+                    // The old count is taken from the current row's length before it is updated, so
                     // listeners receive both values.
                     TDictionary argsInfo = new TDictionary();
                     argsInfo.Add(NewModuleCountKey, value);
-                    argsInfo.Add(OldModuleCountKey, _data.CellCount);
+                    argsInfo.Add(OldModuleCountKey, _data.Factors.FactorsLength[_dataRowIndex]);
 
                     // The cached factors are rebuilt after the row length changes, so they match
                     // the new count.
