@@ -169,7 +169,7 @@ namespace DYMO.RhinoPro
                 lsb._edSvc.CloseDropDown();
                 // The choice is written to the working copy. EditValue compares it with the
                 // original after DropDownControl returns.
-                if (_data != null)
+                if (_data != null && lsb.SelectedItem != null)
                 {
                     _data._tapeWidth = RhinoUtils.ConvertStringToTapeWidthEnum(lsb.SelectedItem.ToString(), Preferences.Instance.Units);
                 }
