@@ -587,15 +587,16 @@ namespace DYMO.RhinoPro
       public bool IsSynchronized {  get { return false; }  }
       void ICollection.CopyTo (Array array, Int32 index)
       {
-         Array.Copy (_collection, 0, array, index, _collection.Length);
+         Array.Copy (_collection, 0, array, index, _count);
       }
 
-      public Int32 Count { get { return _collection.Length; }  }
+      public Int32 Count { get { return _count; }  }
       public Object SyncRoot { get { return this; } }
 
       public IEnumerator GetEnumerator()
       {
-         return _collection.GetEnumerator ();
+         for (int i = 0; i < _count; i++)
+            yield return _collection[i];
       }
 
    }
