@@ -273,10 +273,10 @@ namespace DYMO.RhinoPro
                 else break;
             }
 
-            // The number goes through the current thread culture, not the given one, so the two
-            // can read the separator differently; text that does not start with a digit gives an
-            // empty string here, and parsing that fails.
-            double result = Convert.ToDouble(value);
+            // The number is read with the given culture, so the separator matches the one found
+            // above; text that does not start with a digit gives an empty string here, and
+            // parsing that fails.
+            double result = Convert.ToDouble(value, culture);
 
             // Metric inputs are brought to millimetres first and then divided by 25.4 for inches:
             // "3 cm" is 30 mm, which is about 1.18 in.
