@@ -95,9 +95,11 @@ namespace DYMO.RhinoPro
 
             }
             // _curTabIndex is updated before SelectedIndex is assigned, so tabControl_TabChanged,
-            // raised only when the index actually changes, already sees the new index.
+            // raised only when the index actually changes, already sees the new index. The pattern
+            // of the tab being left is read first and carried into the new tab here.
             set
             {
+                string pattern = GetCurrentPattern(_curTabIndex);
                 if (value == SerializationType.Simple)
                     _curTabIndex = 0;
                 if (value == SerializationType.Simultaneous)
@@ -105,6 +107,7 @@ namespace DYMO.RhinoPro
                 if (value == SerializationType.Advanced)
                     _curTabIndex = 2;
                 tabControl1.SelectedIndex = _curTabIndex;
+                SetPattern(_curTabIndex, pattern);
             }
         }
 
