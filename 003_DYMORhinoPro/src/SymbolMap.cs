@@ -146,12 +146,13 @@ namespace DYMO.RhinoPro
 		public void Clear()
 		{
 			m_SymbolArray.Clear();
+			m_SelectedIndex = -1;
 			Invalidate();
 		}
 
 		public void EnsureVisible(int index)
 		{
-			if ((index<0) || (index>=m_SymbolArray.Count))
+			if ((index<0) || (index>=m_SymbolArray.Count) || (m_Cols==0) || (m_Rows==0))
 			{
 				return; 
 			}
