@@ -223,9 +223,16 @@ namespace DYMO.RhinoPro.Wizard
    string filename = GetImageFile();
    if (filename != "")
    {
-    // Image.FromFile throws if the file is not a readable image, and it keeps the file open for as
-    // long as the image lives.
-    return new NamedImage(Image.FromFile(filename), filename);
+    // Image.FromFile keeps the file open for as long as the image lives. A file that is not a
+    // readable image is reported, and then treated like a cancelled dialog.
+    try
+    {
+     return new NamedImage(Image.FromFile(filename), filename);
+    }
+    catch (Exception)
+    {
+     DYMO.Controls.MessageBoxHelper.ShowError(Strings.sDamagedImageFile);
+    }
    }
    return null;
   }
