@@ -191,7 +191,7 @@ namespace DYMO.RhinoPro
 					// The caption is the table index shifted to a 1-based number. For example,
 					// TableIndex 1536 shows "1" and 1540 shows "5". The raw TableIndex is kept in
 					// Tag, because delete and transfer need it and not the caption.
-					ListViewItem listViewItem = new ListViewItem((symbol.TableIndex - 1536 + 1).ToString(), i++);
+					ListViewItem listViewItem = new ListViewItem((symbol.TableIndex - SymbolManager.FirstUserDefinedIndex + 1).ToString(), i++);
 					listViewItem.Tag = symbol.TableIndex;
 					listView.Items.Add(listViewItem);
 				}

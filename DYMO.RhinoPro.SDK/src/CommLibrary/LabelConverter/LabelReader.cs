@@ -343,7 +343,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
 				{
 					// SYMBOL codes in the file are offset by 1536 to get the symbol code; a CODE
 					// of 5 becomes 1541.
-					CellData.AddSymbol(items, VC.AsInt32(elem["CODE"].InnerText) + 1536);
+					CellData.AddSymbol(items, VC.AsInt32(elem["CODE"].InnerText) + SymbolManager.FirstUserDefinedIndex);
 				}
 				else if (elem.Name == "NEWLINE")
 				{

@@ -908,7 +908,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.LabelConverter
                     _cellElem.AppendChild(symbolElem);
 
                     XmlElement elem = CreateLabelElement(_doc, "CODE");
-                    elem.InnerText = (item.TableIndex - 1536).ToString();
+                    elem.InnerText = (item.TableIndex - SymbolManager.FirstUserDefinedIndex).ToString();
                     symbolElem.AppendChild(elem);
                 }
             }

@@ -57,7 +57,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.SymbolConverter
         {
             // This throws if the code attribute is missing. The code is shifted back by 1536, so
             // code 4 becomes index 1540.
-            int tableIndex = 1536 + VC.AsInt32(symbol.Attributes[Tags.CodeAttr].Value);
+            int tableIndex = SymbolManager.FirstUserDefinedIndex + VC.AsInt32(symbol.Attributes[Tags.CodeAttr].Value);
 
             Dictionary<DeviceFont.FontSizeAll, DeviceSymbol.ImagePair> fontImages =
                 new Dictionary<DeviceFont.FontSizeAll, DeviceSymbol.ImagePair>();

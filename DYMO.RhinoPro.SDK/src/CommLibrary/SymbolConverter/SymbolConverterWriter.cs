@@ -47,7 +47,7 @@ namespace DYMO.RhinoPro.SDK.CommLibrary.SymbolConverter
                 XmlAttribute codeAttr = doc.CreateAttribute( Tags.CodeAttr );
                 // The code written is the index minus 1536. For example, index 1540 is written as
                 // code 4.
-                codeAttr.Value = ( s.TableIndex - 1536 ).ToString();
+                codeAttr.Value = ( s.TableIndex - SymbolManager.FirstUserDefinedIndex ).ToString();
                 symbol.Attributes.Append( codeAttr );
 
                 WriteSymbolImages( s, symbol, doc );
