@@ -16,11 +16,11 @@ namespace DYMO.RhinoPro
 		/// These are opaque RGB shades. The three Rhino shades feed the gradients below, and
 		/// OrangeLight is used for separators.
 		/// </summary>
-		private static Color OrangeLight = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(196)), ((System.Byte)(136)));
-		private static Color OrangeSuperLight = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(238)), ((System.Byte)(194)));
-		private static Color RhinoYellow = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(193)), ((System.Byte)(17)));
-		private static Color RhinoLight = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(218)), ((System.Byte)(106)));
-		private static Color RhinoSuperLight = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(236)), ((System.Byte)(176)));
+		private static Color OrangeLight = Color.FromArgb(255, 196, 136);
+		private static Color OrangeSuperLight = Color.FromArgb(255, 238, 194);
+		private static Color RhinoYellow = Color.FromArgb(255, 193, 17);
+		private static Color RhinoLight = Color.FromArgb(255, 218, 106);
+		private static Color RhinoSuperLight = Color.FromArgb(255, 236, 176);
 		
 		/// <summary>
 		/// Static initializers run in textual order, so these aliases must stay below the colours

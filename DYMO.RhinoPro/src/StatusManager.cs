@@ -23,7 +23,7 @@ namespace DYMO.RhinoPro
         /// <summary>
         /// Shown in the unit chosen in Preferences, read when the label text is built.
         /// </summary>
-        private float _labelLength; // in Inches
+        private float _labelLength; // in the chosen units
 
         public StatusManager()
         {
@@ -143,7 +143,7 @@ namespace DYMO.RhinoPro
             {
                 // Rounded through decimal to two places. For example 2.3456 becomes 2.35 and uses
                 // the plural unit name.
-                tempLength = (float)Math.Round((decimal)((float)_labelLength), 2);
+                tempLength = (float)Math.Round((decimal)_labelLength, 2);
                 // Values up to and including 1, such as 0.5 or 1.00, use the singular name.
                 strl1 = (tempLength > 1f) ? Strings.sInchPlural : 
                     Strings.sInch;
@@ -151,7 +151,7 @@ namespace DYMO.RhinoPro
             else
             {
                 // Millimetres are shown as whole numbers, so 12.6 becomes 13.
-                tempLength = (float)Math.Round((decimal)((float)_labelLength), 0);
+                tempLength = (float)Math.Round((decimal)_labelLength, 0);
                 strl1 = Strings.sMm;
             }
 
