@@ -73,11 +73,11 @@ namespace DYMO.RhinoPro.SDK
 		public override void ClearAllGraphics()
 		{
 			// Only sides that actually hold an image are reset, and each reset is applied to Cell2
-			// as well so both flag halves stay in step.
+			// as well (the left and right ones through the setters, on the mirrored side under
+			// ImageSymmetry) so both flag halves stay in step.
 			if (base.LeftGraphic.Image != null)
 			{
-				base.LeftGraphic = new GraphicInfo();
-				_label.Cell2.LeftGraphic = new GraphicInfo();
+				LeftGraphic = new GraphicInfo();
 			}
 			if (base.TopGraphic.Image != null)
 			{
@@ -86,8 +86,7 @@ namespace DYMO.RhinoPro.SDK
 			}
 			if (base.RightGraphic.Image != null)
 			{
-				base.RightGraphic = new GraphicInfo();
-				_label.Cell2.RightGraphic = new GraphicInfo();
+				RightGraphic = new GraphicInfo();
 			}
 			if (base.BottomGraphic.Image != null)
 			{
