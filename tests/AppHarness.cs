@@ -77,6 +77,18 @@ namespace DYMO.RhinoPro.Tests
 		}
 
 		/// <summary>
+		/// A key pressed in the cell editor: its command keys first, then, as Mono's text box does
+		/// it, a backspace as a character.
+		/// </summary>
+		public void Key(Keys key)
+		{
+			Control editor = Grid.EditingControl;
+			if (!(bool)Call(editor, "ProcessCmdKey", Message.Create(editor.Handle, 0x100, (IntPtr)(int)(key & Keys.KeyCode), IntPtr.Zero), key) && key == Keys.Back)
+				Call(editor, "WndProc", Message.Create(editor.Handle, 0x102, (IntPtr)'\b', IntPtr.Zero));
+			Pump();
+		}
+
+		/// <summary>
 		/// The text of a cell of the label's data.
 		/// </summary>
 		public string Cell(int row, int col)

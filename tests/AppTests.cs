@@ -370,6 +370,18 @@ namespace DYMO.RhinoPro.Tests
 				Assert.Equal(2, app.Form.Framework.LabelData.RowsCount);
 				Assert.Equal(3, app.Grid.RowCount);
 				Assert.True(app.Form.Modified);
+
+				// A backspace, then a delete in the editor: both go from the text, and undo takes
+				// back the delete alone.
+				app.Grid.CurrentCell = app.Grid[0, app.Grid.NewRowIndex];
+				app.Type("abcd");
+				LabelDataEditor editor = (LabelDataEditor)app.Grid.EditingControl;
+				editor.Select(3, 0);
+				app.Key(Keys.Back);
+				app.Key(Keys.Delete);
+				Assert.Equal("ab", editor.Text);
+				app.Key(Keys.Control | Keys.Z);
+				Assert.Equal("abd", editor.Data.ToString());
 			}
 		}
 

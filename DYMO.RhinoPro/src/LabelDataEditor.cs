@@ -239,7 +239,18 @@ namespace DYMO.RhinoPro {
 					break;
 
 				case Keys.Delete:
+					// A delete is an undo step of its own, even right after a backspace.
+					undoBackspace = false;
 					DeleteForward();
+					// Mono's text box deletes only while its shortcuts are on, and they are off here:
+					// the character or the selection goes from the text here, as Windows does it.
+					if (LabelDataGridView.IsMono && (SelectionLength > 0 || SelectionStart < TextLength)) {
+						if (SelectionLength == 0) {
+							Select(SelectionStart, 1);
+						}
+						SelectedText = "";
+						result = true;
+					}
 					break;
 
 				case Keys.Back:
